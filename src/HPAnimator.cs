@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; empty Unity callbacks still add per-frame call cost.
+/// </summary>
+public class HPAnimator : MonoBehaviour
+{
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+}

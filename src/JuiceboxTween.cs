@@ -1,0 +1,23 @@
+/// <summary>
+/// Tween curve names used by editor tooling.
+/// </summary>
+public enum JuiceboxTween
+{ 
+    simple,
+    linear,
+    quadraticIn,
+    quadraticOut,
+    quadraticInOut,
+    exponentialIn,
+    exponentialOut,
+    exponentialInOut,
+    bounceIn,
+    bounceOut,
+    bounceInOut,
+    overshootIn,
+    overshootOut,
+    overshootInOut,
+    elasticIn,
+    elasticOut,
+    elasticInOut
+}
