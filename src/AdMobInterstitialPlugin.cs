@@ -12,7 +12,7 @@ public class AdMobInterstitialPlugin : MonoBehaviour
 
 	public bool isShowing;
 
-	private AdRequest createAdRequest() {
+	internal static AdRequest createAdRequest() {
 		AdRequest request = new AdRequest.Builder()
 			.AddKeyword("game")
 				.SetGender(Gender.Male)

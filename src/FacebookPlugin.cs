@@ -1,14 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum FBEventType {
-	GameStarted,
-	DragonDeath,
-	InterstitialShown,
-	InterstitialClicked,
-	CoinCollected
-}
-
 public class FacebookPlugin : MonoBehaviour {
 	private static FacebookPlugin instance = null;
 

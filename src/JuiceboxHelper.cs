@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public enum JuiceboxTween { easeOut, linear, quadraticIn, quadraticOut, quadraticInOut, exponentialIn, exponentialOut, exponentialInOut, bounceOut, bounceIn, bounceInOut, overshootIn, overshootOut, overshootInOut, elasticIn, elasticOut, elasticInOut }
-
 /// <summary>
 /// Component that drives one effect at a time, chosen by Type; Update advances it each frame and
 /// the timeout then reverses it, stops particles, or destroys this component or its GameObject.

@@ -3,7 +3,7 @@
 /// </summary>
 public enum JuiceboxTween
 { 
-    simple,
+    easeOut,
     linear,
     quadraticIn,
     quadraticOut,

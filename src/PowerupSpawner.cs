@@ -10,6 +10,10 @@ public class PowerupSpawner : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// Pickups appear only once UnlockablesManager has saved that powerups are unlocked.
+		if (PlayerPrefs.GetInt("PowerupsAreUnlocked", 0) == 1) {
+			StartCoroutine(SpawnPowerUps());
+		}
 	}
 
 	/// <summary>

@@ -1,0 +1,270 @@
+// Stand-in for the Unity engine: plain 2D physics. Bodies fall and carry their velocity; each fixed
+// step overlaps are found and trigger and collision messages sent. There is no collision response
+// and joints only hold their values.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum ForceMode2D
+	{
+		Force,
+		Impulse
+	}
+
+	public static class Physics2D
+	{
+		public static Vector2 gravity = new Vector2(0, -9.81f);
+		static readonly bool[,] ignored = new bool[32, 32];
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			ignored[layer1, layer2] = ignore;
+			ignored[layer2, layer1] = ignore;
+		}
+
+		internal static void Reset()
+		{
+			Array.Clear(ignored, 0, ignored.Length);
+			touching.Clear();
+		}
+
+		internal static void Step(List<GameObject> objects)
+		{
+			float dt = Time.fixedDeltaTime;
+			var colliders = new List<Collider2D>();
+			foreach (GameObject go in objects.ToArray()) {
+				if (!go.activeInHierarchy || go.pendingDestroy) continue;
+				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+				if (body != null && !body.isKinematic) body.Integrate(dt);
+				foreach (Collider2D c in go.GetComponents<Collider2D>()) {
+					if (c.enabled) colliders.Add(c);
+				}
+			}
+
+			var now = new HashSet<(Collider2D, Collider2D)>();
+			for (int i = 0; i < colliders.Count; i++) {
+				for (int j = i + 1; j < colliders.Count; j++) {
+					Collider2D a = colliders[i], b = colliders[j];
+					Rigidbody2D bodyA = a.attachedRigidbody, bodyB = b.attachedRigidbody;
+					if ((bodyA == null && bodyB == null) || bodyA == bodyB) continue;
+					if (ignored[a.gameObject.layer, b.gameObject.layer]) continue;
+					if (!a.Overlaps(b)) continue;
+					now.Add((a, b));
+					if (!touching.Contains((a, b))) Enter(a, b);
+				}
+			}
+			foreach ((Collider2D a, Collider2D b) in touching) {
+				if (now.Contains((a, b)) || !(a.isTrigger || b.isTrigger)) continue;
+				if (!Alive(a) || !Alive(b)) continue;
+				Send(a, "OnTriggerExit2D", b);
+				Send(b, "OnTriggerExit2D", a);
+			}
+			touching = now;
+		}
+
+		static bool Alive(Collider2D c)
+		{
+			return c && c.gameObject.activeInHierarchy && !c.gameObject.pendingDestroy;
+		}
+
+		static void Enter(Collider2D a, Collider2D b)
+		{
+			if (a.isTrigger || b.isTrigger) {
+				Send(a, "OnTriggerEnter2D", b);
+				Send(b, "OnTriggerEnter2D", a);
+				return;
+			}
+			Bounds ba = a.bounds, bb = b.bounds;
+			Vector3 low = Vector3.Max(ba.min, bb.min), high = Vector3.Min(ba.max, bb.max);
+			Vector2 point = (low + high) * 0.5f;
+			Send(a, "OnCollisionEnter2D", new Collision2D(b, point));
+			Send(b, "OnCollisionEnter2D", new Collision2D(a, point));
+		}
+
+		static void Send(Collider2D receiver, string message, object argument)
+		{
+			Engine.SendToObject(receiver.gameObject, message, argument);
+			Rigidbody2D body = receiver.attachedRigidbody;
+			if (body != null && body.gameObject != receiver.gameObject) Engine.SendToObject(body.gameObject, message, argument);
+		}
+	}
+
+	public class Rigidbody2D : Component
+	{
+		bool kinematic;
+		public Vector2 velocity;
+		public float angularVelocity;
+		public float mass = 1f;
+		public float drag;
+		public float angularDrag = 0.05f;
+		public float gravityScale = 1f;
+
+		/// <summary>
+		/// A kinematic body does not move; making a body kinematic clears its velocity.
+		/// </summary>
+		public bool isKinematic {
+			get { return kinematic; }
+			set {
+				kinematic = value;
+				if (value) {
+					velocity = Vector2.zero;
+					angularVelocity = 0;
+				}
+			}
+		}
+
+		public void AddForce(Vector2 force)
+		{
+			AddForce(force, ForceMode2D.Force);
+		}
+
+		public void AddForce(Vector2 force, ForceMode2D mode)
+		{
+			if (kinematic) return;
+			velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
+		}
+
+		internal void Integrate(float dt)
+		{
+			velocity += Physics2D.gravity * gravityScale * dt;
+			velocity *= 1f / (1f + drag * dt);
+			transform.position += (Vector3)(velocity * dt);
+			if (angularVelocity != 0) {
+				angularVelocity *= 1f / (1f + angularDrag * dt);
+				Vector3 e = transform.eulerAngles;
+				transform.eulerAngles = new Vector3(e.x, e.y, e.z + angularVelocity * dt);
+			}
+		}
+	}
+
+	public abstract class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+
+		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+
+		public abstract Bounds bounds { get; }
+
+		internal abstract bool OverlapPoint(Vector2 point);
+
+		internal bool Overlaps(Collider2D other)
+		{
+			var circleA = this as CircleCollider2D;
+			var circleB = other as CircleCollider2D;
+			if (circleA != null && circleB != null) {
+				return ((Vector2)circleA.bounds.center - (Vector2)circleB.bounds.center).magnitude < circleA.worldRadius + circleB.worldRadius;
+			}
+			if (circleA != null || circleB != null) {
+				CircleCollider2D circle = circleA ?? circleB;
+				Bounds box = (circleA != null ? other : this).bounds;
+				Vector3 c = circle.bounds.center;
+				Vector2 nearest = new Vector2(Math.Max(box.min.x, Math.Min(c.x, box.max.x)), Math.Max(box.min.y, Math.Min(c.y, box.max.y)));
+				return (nearest - (Vector2)c).magnitude < circle.worldRadius;
+			}
+			Bounds a = bounds, b = other.bounds;
+			return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y;
+		}
+	}
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = new Vector2(1, 1);
+		public Vector2 center;
+
+		public override Bounds bounds {
+			get {
+				Transform t = transform;
+				Vector3 scale = t.lossyScale;
+				Vector3 middle = t.TransformPoint(center);
+				float ex = Math.Abs(size.x * scale.x) * 0.5f, ey = Math.Abs(size.y * scale.y) * 0.5f;
+				double angle = t.eulerAngles.z * Math.PI / 180.0;
+				float cos = (float)Math.Abs(Math.Cos(angle)), sin = (float)Math.Abs(Math.Sin(angle));
+				return new Bounds(new Vector3(middle.x, middle.y, t.position.z), new Vector3(2 * (cos * ex + sin * ey), 2 * (sin * ex + cos * ey), 0));
+			}
+		}
+
+		internal override bool OverlapPoint(Vector2 point)
+		{
+			Bounds b = bounds;
+			return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y;
+		}
+	}
+
+	public class CircleCollider2D : Collider2D
+	{
+		public float radius = 0.5f;
+		public Vector2 center;
+
+		internal float worldRadius {
+			get {
+				Vector3 s = transform.lossyScale;
+				return radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
+			}
+		}
+
+		public override Bounds bounds {
+			get {
+				Vector3 middle = transform.TransformPoint(center);
+				float r = worldRadius;
+				return new Bounds(new Vector3(middle.x, middle.y, transform.position.z), new Vector3(2 * r, 2 * r, 0));
+			}
+		}
+
+		internal override bool OverlapPoint(Vector2 point)
+		{
+			return (point - (Vector2)bounds.center).magnitude <= worldRadius;
+		}
+	}
+
+	public struct ContactPoint2D
+	{
+		public Vector2 point;
+	}
+
+	public class Collision2D
+	{
+		public Collider2D collider { get; }
+		public ContactPoint2D[] contacts { get; }
+
+		internal Collision2D(Collider2D other, Vector2 point)
+		{
+			collider = other;
+			contacts = new[] { new ContactPoint2D { point = point } };
+		}
+
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
+	}
+
+	public struct JointMotor2D
+	{
+		public float motorSpeed;
+		public float maxMotorTorque;
+	}
+
+	public struct JointTranslationLimits2D
+	{
+		public float min;
+		public float max;
+	}
+
+	public class Joint2D : Behaviour
+	{
+		public Rigidbody2D connectedBody;
+	}
+
+	public class SliderJoint2D : Joint2D
+	{
+		public JointTranslationLimits2D limits;
+		public JointMotor2D motor;
+		public float jointTranslation;
+	}
+
+	public class DistanceJoint2D : Joint2D
+	{
+		public float distance = 1f;
+	}
+}
