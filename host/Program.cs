@@ -105,6 +105,8 @@ public static class Host
 			line += " sprite " + (sprite.sprite != null ? sprite.sprite.name : "none") + (sprite.enabled ? "" : " (hidden)")
 				+ " color " + sprite.color + " material " + sprite.material.color;
 		}
+		Collider2D collider = go.GetComponent<Collider2D>();
+		if (collider != null) line += " collider " + collider.bounds.center + " size " + collider.bounds.size;
 		Animator animator = go.GetComponent<Animator>();
 		if (animator != null && animator.currentState != null) line += " animation " + animator.currentState;
 		Rigidbody2D body = go.GetComponent<Rigidbody2D>();

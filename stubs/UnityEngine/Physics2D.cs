@@ -43,14 +43,27 @@ namespace UnityEngine
 				}
 			}
 
+			// Sweep along x: only colliders whose boxes share some x range are tested.
+			int count = colliders.Count;
+			var boxes = new Bounds[count];
+			var bodies = new Rigidbody2D[count];
+			for (int i = 0; i < count; i++) {
+				boxes[i] = colliders[i].bounds;
+				bodies[i] = colliders[i].attachedRigidbody;
+			}
+			var order = new int[count];
+			for (int i = 0; i < count; i++) order[i] = i;
+			System.Array.Sort(order, (p, q) => boxes[p].min.x.CompareTo(boxes[q].min.x));
 			var now = new HashSet<(Collider2D, Collider2D)>();
-			for (int i = 0; i < colliders.Count; i++) {
-				for (int j = i + 1; j < colliders.Count; j++) {
-					Collider2D a = colliders[i], b = colliders[j];
-					Rigidbody2D bodyA = a.attachedRigidbody, bodyB = b.attachedRigidbody;
+			for (int oi = 0; oi < count; oi++) {
+				int i = order[oi];
+				for (int oj = oi + 1; oj < count && boxes[order[oj]].min.x < boxes[i].max.x; oj++) {
+					int first = Math.Min(i, order[oj]), second = Math.Max(i, order[oj]);
+					Collider2D a = colliders[first], b = colliders[second];
+					Rigidbody2D bodyA = bodies[first], bodyB = bodies[second];
 					if ((bodyA == null && bodyB == null) || bodyA == bodyB) continue;
 					if (ignored[a.gameObject.layer, b.gameObject.layer]) continue;
-					if (!a.Overlaps(b)) continue;
+					if (!Overlap(a, boxes[first], b, boxes[second])) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b))) Enter(a, b);
 				}
@@ -62,6 +75,24 @@ namespace UnityEngine
 				Send(b, "OnTriggerExit2D", a);
 			}
 			touching = now;
+		}
+
+		/// <summary>
+		/// Boxes overlap as their bounds do; a circle's bounds give its centre and radius.
+		/// </summary>
+		static bool Overlap(Collider2D a, Bounds boundsA, Collider2D b, Bounds boundsB)
+		{
+			bool circleA = a is CircleCollider2D, circleB = b is CircleCollider2D;
+			if (circleA && circleB) {
+				return ((Vector2)boundsA.center - (Vector2)boundsB.center).magnitude < boundsA.extents.x + boundsB.extents.x;
+			}
+			if (circleA || circleB) {
+				Bounds circle = circleA ? boundsA : boundsB, box = circleA ? boundsB : boundsA;
+				Vector3 c = circle.center;
+				var nearest = new Vector2(Math.Max(box.min.x, Math.Min(c.x, box.max.x)), Math.Max(box.min.y, Math.Min(c.y, box.max.y)));
+				return (nearest - (Vector2)c).magnitude < circle.extents.x;
+			}
+			return boundsA.min.x < boundsB.max.x && boundsB.min.x < boundsA.max.x && boundsA.min.y < boundsB.max.y && boundsB.min.y < boundsA.max.y;
 		}
 
 		static bool Alive(Collider2D c)
@@ -149,23 +180,6 @@ namespace UnityEngine
 
 		internal abstract bool OverlapPoint(Vector2 point);
 
-		internal bool Overlaps(Collider2D other)
-		{
-			var circleA = this as CircleCollider2D;
-			var circleB = other as CircleCollider2D;
-			if (circleA != null && circleB != null) {
-				return ((Vector2)circleA.bounds.center - (Vector2)circleB.bounds.center).magnitude < circleA.worldRadius + circleB.worldRadius;
-			}
-			if (circleA != null || circleB != null) {
-				CircleCollider2D circle = circleA ?? circleB;
-				Bounds box = (circleA != null ? other : this).bounds;
-				Vector3 c = circle.bounds.center;
-				Vector2 nearest = new Vector2(Math.Max(box.min.x, Math.Min(c.x, box.max.x)), Math.Max(box.min.y, Math.Min(c.y, box.max.y)));
-				return (nearest - (Vector2)c).magnitude < circle.worldRadius;
-			}
-			Bounds a = bounds, b = other.bounds;
-			return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y;
-		}
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -179,8 +193,13 @@ namespace UnityEngine
 				Vector3 scale = t.lossyScale;
 				Vector3 middle = t.TransformPoint(center);
 				float ex = Math.Abs(size.x * scale.x) * 0.5f, ey = Math.Abs(size.y * scale.y) * 0.5f;
-				double angle = t.eulerAngles.z * Math.PI / 180.0;
-				float cos = (float)Math.Abs(Math.Cos(angle)), sin = (float)Math.Abs(Math.Sin(angle));
+				float cos = 1, sin = 0;
+				Quaternion q = t.rotation;
+				if (q.z != 0 || q.x != 0 || q.y != 0) {
+					double angle = q.eulerAngles.z * Math.PI / 180.0;
+					cos = (float)Math.Abs(Math.Cos(angle));
+					sin = (float)Math.Abs(Math.Sin(angle));
+				}
 				return new Bounds(new Vector3(middle.x, middle.y, t.position.z), new Vector3(2 * (cos * ex + sin * ey), 2 * (sin * ex + cos * ey), 0));
 			}
 		}
