@@ -415,8 +415,8 @@ public static class Scenes
 		var powerupSpawner = Obj("Powerup Spawner").AddComponent<PowerupSpawner>();
 		powerupSpawner.spawnedPowerup = Engine.MakePrefab(pickup);
 		powerupSpawner.spawnXPosition = 10;
-		powerupSpawner.initialDelay = 5;
-		powerupSpawner.spawnWait = 12;
+		powerupSpawner.initialDelay = 3;
+		powerupSpawner.spawnWait = 8;
 
 		GameObject jackpotCoin = Obj("Jackpot Coin", 0, 0, null, "JackpotCoin");
 		jackpotCoin.Picture("coin", 0.5f, 0.5f);

@@ -255,7 +255,7 @@ namespace UnityEngine
 		static void RunCoroutines()
 		{
 			foreach (MonoBehaviour mb in new List<MonoBehaviour>(coroutineOwners)) {
-				bool ownerless = mb.gameObject == null;
+				bool ownerless = ReferenceEquals(mb.gameObject, null);
 				if (!ownerless && (mb.destroyed || mb.gameObject.destroyed)) {
 					coroutineOwners.Remove(mb);
 					continue;
