@@ -111,6 +111,10 @@ public static class Host
 		if (animator != null && animator.currentState != null) line += " animation " + animator.currentState;
 		Rigidbody2D body = go.GetComponent<Rigidbody2D>();
 		if (body != null) line += " velocity " + body.velocity + " gravity " + body.gravityScale.ToString(CultureInfo.InvariantCulture);
+		AudioSource sound = go.GetComponent<AudioSource>();
+		if (sound != null) line += " volume " + sound.volume.ToString(CultureInfo.InvariantCulture) + (sound.isPlaying ? " playing" : " silent");
+		Camera camera = go.GetComponent<Camera>();
+		if (camera != null) line += " size " + camera.orthographicSize.ToString(CultureInfo.InvariantCulture);
 		Engine.Print(line);
 	}
 
