@@ -164,13 +164,20 @@ public static class Scenes
 		parallax.AddComponent<ParallaxMove>().speed = 0.01f;
 
 		// Screen edges: ScreenBounds sizes and places them.
+		GameObject sparks = Obj("Wall Sparks");
+		sparks.AddComponent<ParticleSystem>();
+		Engine.MakePrefab(sparks);
 		GameObject top = Obj("Top Bounds").OnLayer(TopWallLayer);
-		top.Box(1, 1);
-		top.AddComponent<PlayDragonBounce>();
-		top.AddComponent<BounceEmitter>();
 		GameObject bottom = Obj("Bottom Bounds").OnLayer(BottomWallLayer);
-		bottom.Box(1, 1);
-		bottom.AddComponent<BounceEmitter>();
+		foreach (GameObject wall in new[] { top, bottom }) {
+			wall.Box(1, 1);
+			wall.AddComponent<BounceEmitter>();
+			var wallSparks = wall.AddComponent<GenericParticleEmitter>();
+			wallSparks.colliderTags = new List<string> { "DangerBall", "Player" };
+			wallSparks.particleEffect = sparks;
+			wallSparks.secondsBeforeParticleDeath = 0.5f;
+		}
+		top.AddComponent<PlayDragonBounce>();
 		GameObject kill = Obj("Dragon Kill Bounds");
 		kill.Box(1, 1);
 		kill.AddComponent<BottomBounds>();
