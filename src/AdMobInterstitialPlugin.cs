@@ -12,7 +12,7 @@ public class AdMobInterstitialPlugin : MonoBehaviour
 
 	public bool isShowing;
 
-	internal static AdRequest createAdRequest() {
+	private AdRequest createAdRequest() {
 		AdRequest request = new AdRequest.Builder()
 			.AddKeyword("game")
 				.SetGender(Gender.Male)
