@@ -99,7 +99,7 @@ public class PowerupManager : MonoBehaviour {
 		if (currentPowerup != null) {
 			// Disables the previous effect first so two effects never overlap when a new pickup
 			// arrives before expiry.
-			currentPowerup.disable();
+			reset();
 		}
 
 		currentPowerup = biasedPowerup();

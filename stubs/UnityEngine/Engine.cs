@@ -174,7 +174,7 @@ namespace UnityEngine
 		static void RunStarts()
 		{
 			foreach (MonoBehaviour mb in LiveBehaviours()) {
-				if (mb.started || !mb.awoken) continue;
+				if (mb.started || !mb.awoken || !Live(mb)) continue;
 				mb.started = true;
 				Send(mb, "Start");
 			}

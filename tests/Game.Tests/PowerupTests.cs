@@ -188,15 +188,22 @@ namespace Game.Tests
 		public void ANewPickupEndsTheOldOneAndRestartsTheTimeWithAWarningAtTheEnd()
 		{
 			GameObject dragon = RunAndPick(typeof(InvincibilityPowerup));
-			Play.Wait(2f);
+			Play.Wait(3.5f);
+			Assert.Equal(1, Play.Count("sound: PowerWarning1"));
 			Pick(typeof(SmallDragonPowerup));
 			Assert.Equal(Build.PlayerLayer, dragon.layer);
 			Assert.Equal("small dragon icon", Play.Get<SpriteRenderer>("Powerup Accessory View").sprite.name);
+			Assert.False(Play.Get<AudioSource>("PowerupManager").isPlaying);
 
-			Play.Wait(2.8f);
-			Assert.Equal(0, Play.Count("sound: PowerWarning1"));
-			Play.Wait(0.4f);
+			var icon = Play.Get<SpriteRenderer>("Powerup Accessory View");
+			for (int i = 0; i < 16; i++) {
+				Play.Wait(0.05f);
+				Assert.True(icon.enabled);
+			}
+			Play.Wait(2f);
 			Assert.Equal(1, Play.Count("sound: PowerWarning1"));
+			Play.Wait(0.4f);
+			Assert.Equal(2, Play.Count("sound: PowerWarning1"));
 			Play.Wait(1.6f);
 			Assert.IsType<SmallDragonPowerup>(Manager.dragonPowerup());
 			Play.Wait(0.4f);
