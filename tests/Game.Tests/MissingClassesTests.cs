@@ -37,16 +37,21 @@ namespace Game.Tests
 			var spawns = new List<(string name, float time)>();
 			Engine.Instantiated += copy => spawns.Add((copy.name, Time.time));
 			float start = Time.time;
-			Play.Wait(24f);
+			Play.Wait(31f);
 
 			// Four random hazards at 2 s intervals from 2 s, then boss 0: five oscillating hazards
-			// 1.6 s apart, then random hazards again.
+			// 1.6 s apart, then random hazards again 2 s after the boss ends.
 			List<(string name, float time)> boss = spawns.FindAll(s => s.time - start > 9.9f && s.time - start < 18f);
 			Assert.Equal(5, boss.Count);
 			Assert.All(boss, s => Assert.Equal("OscillatingHazard(Clone)", s.name));
 			Assert.InRange(boss[4].time - boss[0].time, 6.3f, 6.5f);
-			Assert.Contains(spawns, s => s.time - start > 19.9f);
+			Assert.Contains(spawns, s => s.time - start > 19.9f && s.time - start < 20.1f);
 			Assert.DoesNotContain(spawns, s => s.time - start < 1.9f);
+
+			// Four more random hazards, then the next boss: a wave, then an oscillating hazard.
+			(string name, float time) wave = spawns.Find(s => s.time - start > 27.9f);
+			Assert.Equal("WaveHazard(Clone)", wave.name);
+			Assert.Equal("OscillatingHazard(Clone)", spawns.Find(s => s.time - start > 29.5f).name);
 		}
 
 		[Fact]
