@@ -27,7 +27,7 @@ namespace Game.Tests
 			Play.Wait(1f);
 			Assert.Equal(0, Play.Count("sound: HealthWarning1"));
 			Play.Do("tap 600 300");
-			Assert.Equal(0, Engine.Output.FindAll(l => l.StartsWith("sound: WingFlap")).Count);
+			Assert.Empty(Engine.Output.FindAll(l => l.StartsWith("sound: WingFlap")));
 
 			Play.Do("tap Play Pause Button");
 			Assert.Equal(0.25f, Time.timeScale);
