@@ -39,7 +39,6 @@ namespace GoogleMobileAds.Api
 			Height = height;
 		}
 
-		public static readonly AdSize Banner = new AdSize(320, 50);
 		public static readonly AdSize SmartBanner = new AdSize(0, 0);
 	}
 

@@ -222,11 +222,8 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Clamp01(float f) { return Math.Max(0f, Math.Min(1f, f)); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 }

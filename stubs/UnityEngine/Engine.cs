@@ -17,7 +17,6 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
 		static string pendingLevel;
-		static int nextOrder;
 		static float fixedAccumulator;
 		internal static bool building;
 
@@ -80,7 +79,6 @@ namespace UnityEngine
 			foreach (GameObject o in Hierarchy(go)) {
 				if (o.registered) continue;
 				o.registered = true;
-				o.order = nextOrder++;
 				objects.Add(o);
 			}
 		}

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		internal bool pendingDestroy;
 		internal bool registered;
-		internal int order;
 		public string tag = "Untagged";
 		public int layer;
 		public bool activeSelf { get; internal set; } = true;
@@ -266,8 +265,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-
-		public int childCount { get { return children.Count; } }
 
 		public Vector3 lossyScale {
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }

@@ -75,12 +75,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = (GameObject)original;
-			return Instantiate(original, go.transform.position, go.transform.rotation);
-		}
-
 		/// <summary>
 		/// Copies the object with its children and components; references inside the copied
 		/// hierarchy are pointed at the copy. Awake runs at once, Start before the first Update.

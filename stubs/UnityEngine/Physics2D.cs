@@ -255,13 +255,11 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct JointMotor2D
 	{
 		public float motorSpeed;
-		public float maxMotorTorque;
 	}
 
 	public struct JointTranslationLimits2D

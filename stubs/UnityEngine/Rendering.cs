@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		public static Camera main {
@@ -222,12 +221,6 @@ namespace UnityEngine
 		{
 			bools[boolName] = value;
 			if (boolStates.ContainsKey(boolName)) Play(restingState);
-		}
-
-		public bool GetBool(string boolName)
-		{
-			bool value;
-			return bools.TryGetValue(boolName, out value) && value;
 		}
 
 		internal void Advance(float deltaTime)

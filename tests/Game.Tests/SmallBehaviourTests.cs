@@ -53,8 +53,7 @@ namespace Game.Tests
 			Play.HoldDragon();
 			Play.Dragon.layer = Build.PlayerLayer;
 			Play.Dragon.transform.position = GameObject.Find("Top Bounds").collider2D.bounds.center;
-			GameObject ball = GameObject.Instantiate(Play.Get<HazardConvergeSpawner>("HazardPuzzleManager").hazardPrefab) as GameObject;
-			ball.transform.position = GameObject.Find("Bottom Bounds").collider2D.bounds.center;
+			Object.Instantiate(Play.Get<HazardConvergeSpawner>("HazardPuzzleManager").hazardPrefab, GameObject.Find("Bottom Bounds").collider2D.bounds.center, Quaternion.identity);
 			Play.Wait(0.05f);
 			Assert.Equal(1, Play.Count("sound: DragonBounce.V1"));
 			Assert.Equal(1, Play.Count("sound: WallBounce1"));
