@@ -56,6 +56,15 @@ namespace Game.Tests
 			Dragon.layer = Build.InvincibleLayer;
 		}
 
+		/// <summary>
+		/// A coin, from the run's wall opening prefab, placed at the given point.
+		/// </summary>
+		public static GameObject Coin(Vector3 position)
+		{
+			GameObject opening = Get<HazardWallSpawner>("HazardPuzzleManager").wallOpeningPrefab;
+			return ((GameObject)Object.Instantiate(opening, position, Quaternion.identity)).transform.Find("Coin").gameObject;
+		}
+
 		public static int Count(string line)
 		{
 			return Engine.Output.FindAll(l => l.Contains(line)).Count;

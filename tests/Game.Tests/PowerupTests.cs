@@ -35,12 +35,6 @@ namespace Game.Tests
 			Play.Wait(0.05f);
 		}
 
-		static GameObject SpawnCoin(Vector3 position)
-		{
-			GameObject opening = Play.Get<HazardWallSpawner>("HazardPuzzleManager").wallOpeningPrefab;
-			return ((GameObject)UnityEngine.Object.Instantiate(opening, position, Quaternion.identity)).transform.Find("Coin").gameObject;
-		}
-
 		[Fact]
 		public void CoinMagnetPullsCoinsInAndLetsGoAfter()
 		{
@@ -48,8 +42,8 @@ namespace Game.Tests
 			Assert.IsType<CoinMagnetPowerup>(Manager.dragonPowerup());
 			Assert.Equal("magnet icon", Play.Get<SpriteRenderer>("Powerup Accessory View").sprite.name);
 			Assert.Equal(1, Play.Count("facebook event: Powerup Received = 1 {Powerup Name: Coin Magnet}"));
-			SpawnCoin(dragon.transform.position + new Vector3(4, 2, 0));
-			GameObject far = SpawnCoin(dragon.transform.position + new Vector3(9, 0, 0));
+			Play.Coin(dragon.transform.position + new Vector3(4, 2, 0));
+			GameObject far = Play.Coin(dragon.transform.position + new Vector3(9, 0, 0));
 			Play.Wait(0.5f);
 			Assert.Equal(1, Play.Get<GameController>("GameController").score);
 

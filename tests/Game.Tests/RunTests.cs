@@ -25,7 +25,7 @@ namespace Game.Tests
 		static void CollectCoins(int count)
 		{
 			for (int i = 0; i < count; i++) {
-				Spawn(CoinPrefab, Play.Dragon.transform.position);
+				Play.Coin(Play.Dragon.transform.position);
 				Play.Wait(0.05f);
 			}
 		}
@@ -243,12 +243,12 @@ namespace Game.Tests
 			powerups.enablePowerupForObject(Play.Dragon);
 			Play.Dragon.transform.position = new Vector3(Play.Dragon.transform.position.x, 4.6f, 0);
 			Bounds end = GameObject.Find("Coin Streak End").collider2D.bounds;
-			Spawn(CoinPrefab, new Vector3(end.center.x, -4.9f, 0));
+			Play.Coin(new Vector3(end.center.x, -4.9f, 0));
 			Play.Wait(0.1f);
 			Assert.Equal(2, Game.currentStreak);
 
 			powerups.reset();
-			Spawn(CoinPrefab, new Vector3(end.center.x, 0, 0));
+			Play.Coin(new Vector3(end.center.x, 0, 0));
 			Play.Wait(0.1f);
 			Assert.Equal(0, Game.currentStreak);
 

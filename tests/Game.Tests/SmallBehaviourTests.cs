@@ -221,8 +221,7 @@ namespace Game.Tests
 		{
 			Play.Run();
 			Play.HoldDragon();
-			GameObject opening = Play.Get<HazardWallSpawner>("HazardPuzzleManager").wallOpeningPrefab;
-			GameObject far = ((GameObject)Object.Instantiate(opening, Play.Dragon.transform.position + new Vector3(7.5f, 0, 0), Quaternion.identity)).transform.Find("Coin").gameObject;
+			GameObject far = Play.Coin(Play.Dragon.transform.position + new Vector3(7.5f, 0, 0));
 			Play.Wait(0.05f);
 			var magnet = far.GetComponent<MagnetizeToObject>();
 			magnet.setTargetObject(Play.Dragon);
@@ -236,7 +235,7 @@ namespace Game.Tests
 			Assert.Equal(3f, far.rigidbody2D.drag);
 			Assert.True(far.rigidbody2D.velocity.x < 0);
 
-			GameObject idle = ((GameObject)Object.Instantiate(opening, new Vector3(5, 4, 0), Quaternion.identity)).transform.Find("Coin").gameObject;
+			GameObject idle = Play.Coin(new Vector3(5, 4, 0));
 			Play.Wait(0.05f);
 			idle.GetComponent<MagnetizeToObject>().setTargetObject(null);
 			Play.Wait(0.05f);
