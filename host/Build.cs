@@ -151,7 +151,7 @@ public static class Build
 
 	public static GameObject SoundToggles(float x, float y)
 	{
-		GameObject toggles = Obj("Sound Toggles", x, y);
+		GameObject toggles = Obj("Sound Toggles", x, y).OnLayer(UILayer);
 		GameObject music = Obj("Music Button", -0.6f, 0, toggles);
 		music.Picture("music on", 0.9f, 0.9f);
 		music.Box(0.9f, 0.9f);

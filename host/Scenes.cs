@@ -15,7 +15,7 @@ public static class Scenes
 
 		// The project's layer collision matrix: the dragon falls through the bottom wall onto the
 		// kill collider, an invincible dragon passes hazards, the boundary lets the dragon go, and
-		// the touch pad only takes taps.
+		// the buttons and the touch pad only take taps.
 		Physics2D.IgnoreLayerCollision(PlayerLayer, BottomWallLayer);
 		Physics2D.IgnoreLayerCollision(InvincibleLayer, BottomWallLayer);
 		Physics2D.IgnoreLayerCollision(InvincibleLayer, HazardLayer);
@@ -49,7 +49,7 @@ public static class Scenes
 		Counter(previousScore, "Previous Score Counter", "Previous Score Digits", 4);
 		GameObject streak = StreakContainer("Coin Streak Container", "Coin Streak Digits", true, 0, 0);
 
-		GameObject restart = Obj("Restart");
+		GameObject restart = Obj("Restart").OnLayer(UILayer);
 		restart.Picture("restart button", 2.5f, 1.2f);
 		restart.Box(2.5f, 1.2f);
 		restart.AddComponent<ButtonAnimator>().scaleIncrease = 0.1f;
@@ -62,7 +62,7 @@ public static class Scenes
 		dummyHUD.healthBarObject = Obj("Dummy Health Bar", 0, 20);
 		dummyHUD.healthBarObject.Picture("health bar", 5, 0.4f);
 
-		GameObject chest = Obj("Treasure Chest");
+		GameObject chest = Obj("Treasure Chest").OnLayer(UILayer);
 		chest.Picture("chest closed", 1.5f, 1.5f);
 		chest.Box(1.5f, 1.5f);
 		var chestManager = chest.AddComponent<TreasureChestManager>();
@@ -74,7 +74,7 @@ public static class Scenes
 
 		GameObject toggles = SoundToggles(0, 0);
 
-		GameObject grid = Obj("Unlockable Grid", 0, -0.5f);
+		GameObject grid = Obj("Unlockable Grid", 0, -0.5f).OnLayer(UILayer);
 		grid.AddComponent<UnlockableGrid>();
 		var unlockables = Obj("Unlockables Manager").AddComponent<UnlockablesManager>();
 		var items = new List<GameObject>();
@@ -216,7 +216,7 @@ public static class Scenes
 		controller.AddComponent<DetectOrientationChange>();
 
 		// The HUD: LayoutUI places it.
-		GameObject pause = Obj("Play Pause Button", 0, 0, null, "PlayPauseButton");
+		GameObject pause = Obj("Play Pause Button", 0, 0, null, "PlayPauseButton").OnLayer(UILayer);
 		pause.Picture("pause button", 0.9f, 0.9f);
 		pause.Box(0.9f, 0.9f);
 		var pauseButton = pause.AddComponent<PlayPauseButton>();

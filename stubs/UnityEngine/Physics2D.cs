@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: plain 2D physics. Bodies fall and carry their velocity; each fixed
-// step overlaps are found and trigger and collision messages sent. There is no collision response
-// and joints only hold their values.
+// step overlaps are found and trigger and collision messages sent. The one collision response pushes
+// a moving body out of a solid collider that has no body, with no bounce; joints only hold their values.
 using System;
 using System.Collections.Generic;
 
@@ -66,6 +66,10 @@ namespace UnityEngine
 					if (!Overlap(a, boxes[first], b, boxes[second])) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b))) Enter(a, b);
+					if (!a.isTrigger && !b.isTrigger && (bodyA == null || bodyB == null)) {
+						if (bodyA == null) PushOut(bodyB, b, a);
+						else PushOut(bodyA, a, b);
+					}
 				}
 			}
 			foreach ((Collider2D a, Collider2D b) in touching) {
@@ -93,6 +97,28 @@ namespace UnityEngine
 				return (nearest - (Vector2)c).magnitude < circle.extents.x;
 			}
 			return boundsA.min.x < boundsB.max.x && boundsB.min.x < boundsA.max.x && boundsA.min.y < boundsB.max.y && boundsB.min.y < boundsA.max.y;
+		}
+
+		/// <summary>
+		/// Moves the body out of the wall along the shorter overlap of their bounds and clears its
+		/// velocity towards the wall.
+		/// </summary>
+		static void PushOut(Rigidbody2D body, Collider2D mover, Collider2D wall)
+		{
+			if (body.isKinematic || !Alive(mover) || !Alive(wall)) return;
+			Bounds m = mover.bounds, w = wall.bounds;
+			float overlapX = Math.Min(m.max.x, w.max.x) - Math.Max(m.min.x, w.min.x);
+			float overlapY = Math.Min(m.max.y, w.max.y) - Math.Max(m.min.y, w.min.y);
+			if (overlapX <= 0 || overlapY <= 0) return;
+			if (overlapY <= overlapX) {
+				float sign = m.center.y < w.center.y ? -1 : 1;
+				body.transform.position += new Vector3(0, sign * overlapY, 0);
+				if (body.velocity.y * sign < 0) body.velocity.y = 0;
+			} else {
+				float sign = m.center.x < w.center.x ? -1 : 1;
+				body.transform.position += new Vector3(sign * overlapX, 0, 0);
+				if (body.velocity.x * sign < 0) body.velocity.x = 0;
+			}
 		}
 
 		static bool Alive(Collider2D c)

@@ -15,7 +15,7 @@ namespace Game.Tests
 			Assert.Equal("Setup", Engine.LoadedLevel);
 			for (int i = 0; i < 30; i++) {
 				Play.Do("tap 600 300");
-				Play.Do("wait 0.42");
+				Play.Do("wait 0.6");
 			}
 			Play.Do("wait 9");
 			Play.Do("quit");

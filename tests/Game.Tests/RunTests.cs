@@ -137,6 +137,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheScreensWallsHoldTheFlappingDragonAndADangerBallOnTheScreen()
+		{
+			Play.Run();
+			Vector3 corner = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+			GameObject ball = Spawn(BallPrefab, new Vector3(0, -corner.y + 1, 0)).transform.Find("DangerBall").gameObject;
+			ball.rigidbody2D.velocity = new Vector2(0, -8);
+			float highest = float.MinValue;
+			for (int i = 0; i < 12; i++) {
+				Play.Do("tap 600 300");
+				Play.Wait(0.15f);
+				highest = System.Math.Max(highest, Play.Dragon.collider2D.bounds.max.y);
+			}
+			// The dragon reaches the top wall, past the pause button, and goes no further.
+			Assert.InRange(highest, corner.y - 0.05f, corner.y + 0.001f);
+			Assert.True(Play.Count("sound: DragonBounce.V1") > 0);
+			Assert.False(Play.Dragon.GetComponent<DragonControl>().isDying);
+			Assert.True(ball.collider2D.bounds.min.y >= -corner.y - 0.001f);
+		}
+
+		[Fact]
 		public void DangerBallsThatPassScoreAndWhateverLeavesTheScreenIsRemoved()
 		{
 			Play.Run();
@@ -146,9 +166,9 @@ namespace Game.Tests
 			GameObject passing = Spawn(oscillating, new Vector3(-corner.x + 0.5f, -3, 0));
 			GameObject ball = passing.transform.Find("OscillatingDangerBall").gameObject;
 			ball.rigidbody2D.velocity = new Vector2(-4, 0);
-			GameObject leaving = Spawn(BallPrefab, new Vector3(0, -corner.y + 0.2f, 0));
+			GameObject leaving = Spawn(BallPrefab, new Vector3(corner.x + 0.5f, 0, 0));
 			GameObject leavingBall = leaving.transform.Find("DangerBall").gameObject;
-			leavingBall.rigidbody2D.velocity = new Vector2(0, -6);
+			leavingBall.rigidbody2D.velocity = new Vector2(6, 0);
 
 			Play.Wait(1.5f);
 			Assert.Equal(1, Game.score);
