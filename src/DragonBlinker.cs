@@ -49,6 +49,8 @@ public class DragonBlinker : MonoBehaviour {
     public void startBlinking()
     {
         blinking = true;
+        // Ends a loop still waiting from an earlier start.
+        StopAllCoroutines();
         StartCoroutine(blinkCurrentSprite());
     }
     

@@ -33,6 +33,8 @@ public class DragonColorAnimator : MonoBehaviour
         {
             animating = true;
             currentColorIndex = 0; // Reset our color index.
+            // Ends a loop still waiting from before and a pending reset to white.
+            StopAllCoroutines();
             StartCoroutine(animateBetweenColorsWithInterval(colorInterval));
         }
     }

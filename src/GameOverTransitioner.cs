@@ -203,12 +203,11 @@ public class GameOverTransitioner : MonoBehaviour
 		float animationDuration = 0.5f;
 		float dummyHUDDuration = 0.5f;
 		float restartButtonDuration = 0.25f;
-		// Works out to 2.5 - (0.5 + 0.5 + 0.25) = 1.25 s before the HUD slides out.
+		// Works out to 2.5 - (0.5 + 0.5 + 0.25) = 1.25 s after the wait before the HUD slides out.
 		float finalAnimationDurations = totalHUDTransitionDuration - (animationDuration + dummyHUDDuration + restartButtonDuration);
 		StartCoroutine(animateBackgroundBackToStart(waitDuration, totalHUDTransitionDuration));
 		StartCoroutine(animateCoinStreakContainerOffScreenAndShowAdAfterDelay(0.0f, 0.4f));
-		// This delay does not include waitDuration, unlike the timings that follow.
-		StartCoroutine(animateHUDOffScreen(finalAnimationDurations, animationDuration));
+		StartCoroutine(animateHUDOffScreen(waitDuration + finalAnimationDurations, animationDuration));
 		// With a waitDuration of 0 this is 0 + 1.25 + 0.5 = 1.75 s, when the HUD has left and the
 		// dummy HUD starts.
 		float totalAnimationDurationForSlidingHUD = waitDuration + finalAnimationDurations + animationDuration;

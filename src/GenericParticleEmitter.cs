@@ -23,18 +23,16 @@ public class GenericParticleEmitter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the latest explosion is stored, so overlapping collisions destroy only the newest
-	/// instance; earlier ones remain.
+	/// Each explosion is handed to its own timer, so overlapping collisions destroy every instance.
 	/// </summary>
-	private IEnumerator waitBeforeParticleDeath() {
+	private IEnumerator waitBeforeParticleDeath(GameObject explosion) {
 		yield return new WaitForSeconds(secondsBeforeParticleDeath);
-		Destroy(particleExplosion);
+		Destroy(explosion);
 	}
 
 	private bool shouldCollide(string tag)
 	{
-		// A list with exactly one entry matches any tag, whatever that entry is.
-		return colliderTags.Contains(tag) || colliderTags.Count == 1;
+		return colliderTags.Contains(tag);
 	}
 
 	private void useParticleEmmiterWithTransform(Transform transform)
@@ -46,7 +44,7 @@ public class GenericParticleEmitter : MonoBehaviour
 												transform.rotation
 											) as GameObject;
 			
-			StartCoroutine(waitBeforeParticleDeath());
+			StartCoroutine(waitBeforeParticleDeath(particleExplosion));
 		}
 	}
 }

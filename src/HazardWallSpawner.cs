@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Builds a column of five slots just past the right edge, all pushed left with the same force. One
-/// random slot holds the opening prefab instead of a block.
+/// random slot, or the one asked for, holds the opening prefab instead of a block.
 /// </summary>
 public class HazardWallSpawner : MonoBehaviour {
 
@@ -58,6 +58,10 @@ public class HazardWallSpawner : MonoBehaviour {
 		hazardSpawnPositions.Add (bottomLeft);
 
 		List<GameObject> prefabs = randomlyOrderedHazardPrefabs ();
+		// The requested slot holds the opening in place of the randomly chosen one.
+		prefabs[wallOpeningIndex] = hazardWallBlock;
+		wallOpeningIndex = openingIndex;
+		prefabs[wallOpeningIndex] = wallOpeningPrefab;
 		Vector2 direction = new Vector2 (-1, 0);
 		for (int wallPrefabsIndex = 0; wallPrefabsIndex < prefabs.Count; wallPrefabsIndex++) {
 			var newPrefab = Instantiate (prefabs[wallPrefabsIndex], hazardSpawnPositions[wallPrefabsIndex], Quaternion.identity) as GameObject;

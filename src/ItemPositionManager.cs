@@ -67,7 +67,7 @@ public class ItemPositionManager : MonoBehaviour {
 		float yOffset = 0f;
 		switch (itemType) {
 			case ItemType.HighScore:
-				xOffset = -screenDimensions.x - 1.9f;
+				xOffset = -screenDimensions.x + 1.9f;
 				yOffset = screenDimensions.y - 0.75f;
 				break;
 			case ItemType.HighCoinStreak:

@@ -25,8 +25,7 @@ public class JackpotCoinSpawner : MonoBehaviour {
 	
 	private IEnumerator SpawnPowerUps()
 	{
-		// The flag is checked only after each wait. A loop still waiting when spawning restarts
-		// keeps running beside the new loop.
+		// The flag is checked only after each wait; startSpawning ends a loop still waiting.
 		while (shouldSpawn) {
 			float xPosition = screenDimensions.x + 1f;
 			// y is uniform between the bottom and top edges; x is 1 unit past the right edge.
@@ -41,6 +40,8 @@ public class JackpotCoinSpawner : MonoBehaviour {
 	public void startSpawning()
 	{
 		shouldSpawn = true;
+		// Ends an earlier loop and an earlier duration's stop timer.
+		StopAllCoroutines ();
 		StartCoroutine (SpawnPowerUps ());
 	}
 

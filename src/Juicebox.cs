@@ -142,7 +142,7 @@ public class Juicebox: MonoBehaviour {
 	/// </summary>
 	public void FadeOut(GameObject obj, float duration, JuiceboxTween tween, float target) {
         if (duration == 0) {
-            obj.renderer.material.color = new Color(obj.renderer.material.color.r, obj.renderer.material.color.g, obj.renderer.material.color.b, 0);
+            obj.renderer.material.color = new Color(obj.renderer.material.color.r, obj.renderer.material.color.g, obj.renderer.material.color.b, target);
             return;
         }
         JuiceboxHelper helper = obj.AddComponent(typeof(JuiceboxHelper)) as JuiceboxHelper;
@@ -162,7 +162,7 @@ public class Juicebox: MonoBehaviour {
 	/// </summary>
 	public void FadeIn(GameObject obj, float duration, JuiceboxTween tween, float target) {
         if (duration == 0) {
-            obj.renderer.material.color = new Color(obj.renderer.material.color.r, obj.renderer.material.color.g, obj.renderer.material.color.b, 1);
+            obj.renderer.material.color = new Color(obj.renderer.material.color.r, obj.renderer.material.color.g, obj.renderer.material.color.b, target);
             return;
         }
         JuiceboxHelper helper = obj.AddComponent(typeof(JuiceboxHelper)) as JuiceboxHelper;
@@ -235,6 +235,7 @@ public class Juicebox: MonoBehaviour {
         ParticleSystem temp = tempObj.GetComponent<ParticleSystem>();
         if (temp == null) {
             Debug.LogError("Juicebox: EmitParticles: " + tempObj.name + " does not have a ParticleSystem attached!");
+            Destroy(tempObj);
             return;
         }
         JuiceboxHelper helper = tempObj.AddComponent(typeof(JuiceboxHelper)) as JuiceboxHelper;
@@ -256,6 +257,7 @@ public class Juicebox: MonoBehaviour {
         ParticleSystem temp = tempObj.GetComponent<ParticleSystem>();
         if (temp == null) {
             Debug.LogError("Juicebox: EmitParticles: " + tempObj.name + " does not have a ParticleSystem attached!");
+            Destroy(tempObj);
             return;
         }
         JuiceboxHelper helper = tempObj.AddComponent(typeof(JuiceboxHelper)) as JuiceboxHelper;
@@ -279,6 +281,10 @@ public class Juicebox: MonoBehaviour {
     }
 
     public GameObject AttachParticles(GameObject attachTo, GameObject particlesPrefab, float duration) {
+        if (particlesPrefab == null) {
+            Debug.LogError("Juicebox: AttachParticles: Cannot find the particles prefab.");
+            return null;
+        }
         // The copy is placed at attachTo's pose and parented to it, so the effect follows the
         // object.
         GameObject tempObj = (GameObject)Instantiate(particlesPrefab, attachTo.transform.position, attachTo.transform.rotation);
@@ -286,6 +292,7 @@ public class Juicebox: MonoBehaviour {
         ParticleSystem temp = tempObj.GetComponent<ParticleSystem>();
         if (temp == null) {
             Debug.LogError("Juicebox: EmitParticles: " + tempObj.name + " does not have a ParticleSystem attached!");
+            Destroy(tempObj);
             return null;
         }
         JuiceboxHelper helper = tempObj.AddComponent(typeof(JuiceboxHelper)) as JuiceboxHelper;
@@ -321,6 +328,7 @@ public class Juicebox: MonoBehaviour {
         tempSource.clip = (AudioClip)Resources.Load("Juicebox/Sounds/" + sound);
         if (tempSource.clip == null) {
             Debug.LogError("Juicebox: FadeInSound: Cannot find sound named " + sound);
+            Destroy(tempObj);
             return;
         }
         tempSource.pitch = pitch;
@@ -356,6 +364,7 @@ public class Juicebox: MonoBehaviour {
         tempSource.clip = (AudioClip)Resources.Load("Juicebox/Sounds/" + sound);
         if (tempSource.clip == null) {
             Debug.LogError("Juicebox: FadeInSound: Cannot find sound named " + sound);
+            Destroy(tempObj);
             return;
         }
         tempSource.pitch = pitch;
@@ -387,6 +396,7 @@ public class Juicebox: MonoBehaviour {
         tempSource.clip = (AudioClip)Resources.Load("Juicebox/Sounds/" + sound);
         if (tempSource.clip == null) {
             Debug.LogError("Juicebox: FadeInSound: Cannot find sound named " + sound);
+            Destroy(tempObj);
             return null;
         }
         // Volume starts at 0 so the helper can raise it to the requested volume over
@@ -449,6 +459,7 @@ public class Juicebox: MonoBehaviour {
         tempSource.clip = (AudioClip)Resources.Load("Juicebox/Sounds/" + sound);
         if (tempSource.clip == null) {
             Debug.LogError("Juicebox: FadeInSound: Cannot find sound named " + sound);
+            Destroy(tempObj);
             return;
         }
         tempSource.pitch = pitch;

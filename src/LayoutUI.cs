@@ -174,8 +174,8 @@ public class LayoutUI : MonoBehaviour {
 	}
 
 	private void updateCoinStreakObjectPosition() {
-		// Moves down 0.65 when leaving multiplier 1 and up 0.65 otherwise, so a streak reset
-		// returns it to where it started.
+		// Moves down 0.65 when the multiplier falls back to 1 and up 0.65 otherwise, so a streak
+		// reset returns it to where it started.
 		float coinStreakCounterUp = (recordedCoinStreakMultiplier == 1) ? -0.65f : 0.65f; // negated because you want it to go right back where it started
 		
 		Vector3 originalPosition = coinStreakObject.transform.position;

@@ -95,7 +95,10 @@ public class MagnetizeToObject : MonoBehaviour {
         if (pairedObject != null)
         {
             GameObject paired = pairedObject.pariedObject;
-            paired.GetComponent<DistanceJoint2D>().enabled = false;
+            if (paired)
+            {
+                paired.GetComponent<DistanceJoint2D>().enabled = false;
+            }
         }
     }
 

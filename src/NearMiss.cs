@@ -28,9 +28,10 @@ public class NearMiss : MonoBehaviour {
     // MARK: Trigger Methods
     void OnTriggerExit2D(Collider2D other)
     {
-		// Fires on any collider leaving the trigger, not only the player.
-		Debug.Log ("NearMiss");
-		Instantiate(nearMissGraphic, transform.position, transform.rotation);
+		if (other.CompareTag("Player")) {
+			Debug.Log ("NearMiss");
+			Instantiate(nearMissGraphic, transform.position, transform.rotation);
+		}
     }
 
 	// MARK: UI

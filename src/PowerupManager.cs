@@ -103,9 +103,12 @@ public class PowerupManager : MonoBehaviour {
 		}
 
 		currentPowerup = biasedPowerup();
+		// A requested type that matches neither list gives nothing.
+		if (currentPowerup == null) {
+			return;
+		}
 
-		// Anything not in powerupArray is logged as a powerdown, including a null result from a
-		// requested type that matches neither list.
+		// Anything not in powerupArray is logged as a powerdown.
 		if (typeIsPowerup (currentPowerup.GetType ())) {
 			facebookPlugin.logPowerupReceivedEvent (currentPowerup.powerupName());
 		} else {

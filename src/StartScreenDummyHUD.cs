@@ -61,8 +61,8 @@ public class StartScreenDummyHUD : MonoBehaviour {
 		// its own scale in scaleDragonUp.
 		dragonStartingScale = GameObject.FindGameObjectWithTag("Player").transform.localScale;
 		dummyDragon.transform.localScale = dragonStartingScale;
-		// Overwrites the position getDragonTargetPosition just set, placing the dragon lower by
-		// screenBottom while keeping the same x.
+		// Overwrites the position getDragonTargetPosition just set, placing the dragon above the
+		// screen while keeping the same x.
 		setupDragonPosition();
 
 
@@ -168,8 +168,8 @@ public class StartScreenDummyHUD : MonoBehaviour {
 		float marginX = 0.5f;
 
 		float newX = (-screenWidth * 0.5f) + (dragonBounds.size.x * 0.5f) + marginX;
-		// screenDimensions.y is the top, so negative of it is the bottom; adding this y value
-		// shifts the dragon relative to the target height.
+		// screenBottom holds the top edge, so the dragon waits above the screen, out of the run's
+		// view, and drops in to its target height.
 		float newY = screenBottom + (dragonBounds.size.y * 2);
 
 		dummyDragon.transform.position = new Vector3(newX, newY, 0);

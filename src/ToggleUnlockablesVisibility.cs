@@ -17,7 +17,7 @@ public class ToggleUnlockablesVisibility : MonoBehaviour {
 	
 	void OnMouseUpAsButton () {
 
-		// Read before toggling; the logo rule below depends on the state before the tap.
+		// Read before toggling, to choose between show and hide.
 		bool isHidden = unlockableGrid.GetComponent<UnlockableGrid>().isHidden;
 
 		bool showOrHideSucceeded = false;
@@ -37,9 +37,8 @@ public class ToggleUnlockablesVisibility : MonoBehaviour {
 			}
 		}
 
-		// If show or hide fails, showLogo is false, so the logo is hidden even when the grid did
-		// not change.
-		bool showLogo = !isHidden && showOrHideSucceeded;
+		// Read after toggling, so a refused show or hide leaves the logo as the grid is.
+		bool showLogo = unlockableGrid.GetComponent<UnlockableGrid>().isHidden;
 		// hide the logo if the unlockables are showing
 		logo.GetComponent<SpriteRenderer>().enabled = showLogo; 
 	}

@@ -56,7 +56,9 @@ public class TouchPad : MonoBehaviour {
 
             if(didWePause) {
 
-                dummyHUD.hideSoundFXButtons();
+                if(dummyHUD != null) {
+                    dummyHUD.hideSoundFXButtons();
+                }
 
                 GameObject.Find("GameController").GetComponent<AlertSFXManager>().continueAlert();
                 GameObject.Find("PowerupManager").GetComponent<AlertSFXManager>().continueAlert();
@@ -73,7 +75,9 @@ public class TouchPad : MonoBehaviour {
             }
             else {
 
-                dummyHUD.showSoundFXButtons();
+                if(dummyHUD != null) {
+                    dummyHUD.showSoundFXButtons();
+                }
 
                 GameObject.Find("GameController").GetComponent<AlertSFXManager>().pauseAlert();
                 GameObject.Find("PowerupManager").GetComponent<AlertSFXManager>().pauseAlert();

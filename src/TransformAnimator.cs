@@ -30,8 +30,7 @@ public class TransformAnimator : MonoBehaviour {
 
         TweenAlphaObject[] alphaTweens = new TweenAlphaObject[1]{tao}; 
 
-        gameObj.AddComponent<UnityTween>();
-        gameObj.GetComponent<UnityTween>().alphas = alphaTweens;
+        gameObj.AddComponent<UnityTween>().alphas = alphaTweens;
 
     }
 
@@ -43,8 +42,7 @@ public class TransformAnimator : MonoBehaviour {
         
         TweenScaleObject[] scaleTweens = new TweenScaleObject[1]{tso}; 
 
-        gameObj.AddComponent<UnityTween>();
-        gameObj.GetComponent<UnityTween>().scales = scaleTweens;
+        gameObj.AddComponent<UnityTween>().scales = scaleTweens;
 
     }
 
@@ -56,24 +54,23 @@ public class TransformAnimator : MonoBehaviour {
 
         TweenRotationObject[] rotationTweens = new TweenRotationObject[1]{tro}; 
 
-        gameObj.AddComponent<UnityTween>();
-        gameObj.GetComponent<UnityTween>().rotations = rotationTweens;
+        gameObj.AddComponent<UnityTween>().rotations = rotationTweens;
 
     }
 
 
 
     private void addTweenComponentAndFinalizePosition(GameObject gameObj, Vector3 targetPosition, float animationDuration){
-        addUnityTweenComponent(gameObj, targetPosition, animationDuration);
+        UnityTween tweenComponent = addUnityTweenComponent(gameObj, targetPosition, animationDuration);
 
         // The tween alone may stop short of the target. This snaps the object there once the
         // duration is up and removes the tween.
         if (shouldFinalizePosition) {
-            StartCoroutine(finalizeGameObjectPosition(gameObj, targetPosition, animationDuration));
+            StartCoroutine(finalizeGameObjectPosition(gameObj, tweenComponent, targetPosition, animationDuration));
         }   
     }
 
-    private void addUnityTweenComponent(GameObject gameObj, Vector3 targetPosition, float animationDuration){
+    private UnityTween addUnityTweenComponent(GameObject gameObj, Vector3 targetPosition, float animationDuration){
         TweenPositionObject tpo = new TweenPositionObject();
         tpo.tweenValue = targetPosition;
         tpo.totalTime = animationDuration;
@@ -81,19 +78,19 @@ public class TransformAnimator : MonoBehaviour {
 
         TweenPositionObject[] positionTweens = new TweenPositionObject[1]{tpo}; 
 
-        gameObj.AddComponent<UnityTween>();
-        gameObj.GetComponent<UnityTween>().positions = positionTweens;
+        UnityTween tweenComponent = gameObj.AddComponent<UnityTween>();
+        tweenComponent.positions = positionTweens;
+        return tweenComponent;
     }
 
     /// <summary>
     /// This waits the full animation time before forcing the exact position. The tween is disabled
     /// before Destroy because Destroy only takes effect at the end of the frame.
     /// </summary>
-    private IEnumerator finalizeGameObjectPosition(GameObject gameObj, Vector3 finalizedPosition, float waitDuration) {
+    private IEnumerator finalizeGameObjectPosition(GameObject gameObj, UnityTween tweenComponent, Vector3 finalizedPosition, float waitDuration) {
         yield return new WaitForSeconds(waitDuration);
 
         gameObj.transform.position = finalizedPosition;
-        UnityTween tweenComponent = gameObj.GetComponent<UnityTween>();
 
         if(tweenComponent != null){
             Debug.Log("Destroying component");

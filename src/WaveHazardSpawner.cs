@@ -40,9 +40,8 @@ public class WaveHazardSpawner : MonoBehaviour {
 										  float forceScaleFactor){
 		GameObject newPrefab = Instantiate(prefab, position, Quaternion.identity) as GameObject;
 		direction.Normalize();
-		// This sets the flag on the prefab asset, not the new instance, so it applies to later
-		// spawns.
-		prefab.GetComponent<SliderJointOscillation>().startInUpDirection = startInUpDirection;
+		// Set on the new instance before its Start reads it.
+		newPrefab.GetComponent<SliderJointOscillation>().startInUpDirection = startInUpDirection;
 		// Uses the field, not the forceScaleFactor parameter; both carry the same value from
 		// spawn.
 		newPrefab.rigidbody2D.AddForce(direction*hazardForceScaleFactor);

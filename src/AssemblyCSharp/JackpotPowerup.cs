@@ -7,6 +7,8 @@ namespace AssemblyCSharp {
 
         public JackpotPowerup(GameObject targetObject, float duration )
             : base( targetObject, duration ) {
+            _powerupName = "Jackpot";
+
             // The spawner is looked up by tag once, at construction.
             jackpotCoinSpawner = GameObject.FindGameObjectWithTag("JackpotCoinSpawner").GetComponent<JackpotCoinSpawner>();
             if(jackpotCoinSpawner == null) {

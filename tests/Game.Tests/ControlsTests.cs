@@ -39,6 +39,18 @@ namespace Game.Tests
 			Play.Wait(0.6f);
 			Assert.Equal(1f, Time.timeScale);
 			Assert.Equal(1, Play.Count("sound: HealthWarning1"));
+
+			// A run with no start screen dummy HUD pauses and resumes all the same.
+			Play.Boot();
+			Engine.RegisterScene("Setup", () => { Scenes.Setup(); GameObject.Find("Start Screen Dummy HUD").SetActive(false); });
+			Play.Do("tap Restart");
+			Play.Wait(1.6f);
+			Play.Do("tap Play Pause Button");
+			Play.Do("tap Play Pause Button");
+			Assert.Empty(Engine.Errors);
+			Assert.False(Banner);
+			Assert.Equal(1, Play.Count("sound paused: GameMusic"));
+			Assert.True(Play.Get<AudioSource>("GameMusic").isPlaying);
 		}
 
 		[Fact]

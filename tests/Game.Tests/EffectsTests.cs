@@ -139,7 +139,7 @@ namespace Game.Tests
 		public void TransformAnimatorTweensPositionAlphaScaleAndRotationOnTheirCurves()
 		{
 			Play.Boot();
-			GameObject moved = Thing(), finalized = Thing(), faded = Thing(), scaled = Thing();
+			GameObject moved = Thing(), finalized = Thing(), faded = Thing(), scaled = Thing(), both = Thing();
 			var plain = new TransformAnimator();
 			plain.ease = Ease.EaseInOutSine;
 			plain.animateGameObject(moved, new Vector3(4, 0, 0), 1f);
@@ -148,6 +148,9 @@ namespace Game.Tests
 			finalizing.animateGameObject(finalized, new Vector3(0, 4, 0), 1f);
 			plain.animateGameObjectAlpha(faded, 0f, 1f);
 			plain.animateGameObjectScale(scaled, new Vector3(3, 3, 3), 1f);
+			// A finalized move on an object already scaling ends only its own tween.
+			plain.animateGameObjectScale(both, new Vector3(3, 3, 3), 2f);
+			finalizing.animateGameObject(both, new Vector3(0, 4, 0), 1f);
 
 			Play.Wait(0.5f);
 			Assert.Equal(4 * UnityTween.easeValue(Ease.EaseInOutSine, 0.5f), moved.transform.position.x, 1);
@@ -160,6 +163,10 @@ namespace Game.Tests
 			Assert.Null(finalized.GetComponent<UnityTween>());
 			Assert.Equal(0f, faded.renderer.material.color.a);
 			Assert.Equal(new Vector3(3, 3, 3), scaled.transform.localScale);
+			Assert.Equal(new Vector3(0, 4, 0), both.transform.position);
+			Play.Wait(1f);
+			Assert.Equal(new Vector3(3, 3, 3), both.transform.localScale);
+			Assert.Null(both.GetComponent<UnityTween>().positions);
 		}
 
 		[Fact]

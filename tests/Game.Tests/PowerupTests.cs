@@ -176,6 +176,9 @@ namespace Game.Tests
 				manager.enablePowerupForObject(Play.Dragon);
 				Assert.DoesNotContain(manager.dragonPowerup().GetType(), powerups);
 			}
+			manager.requestedPowerupType = typeof(JackpotPowerup);
+			manager.enablePowerupForObject(Play.Dragon);
+			Assert.Null(manager.dragonPowerup());
 		}
 
 		[Fact]

@@ -284,7 +284,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BossesStopWithTheSpawnManagerAndTheSecondLapWallKeepsItsEdgesClosed()
+		public void BossesStopWithTheSpawnManagerTheSecondLapWallKeepsItsEdgesClosedAndAWallOpensWhereAsked()
 		{
 			Play.Run();
 			Play.HoldDragon();
@@ -296,6 +296,10 @@ namespace Game.Tests
 			for (int wall = 0; wall < 40; wall++) {
 				Assert.Equal("HazardWallBlock(Clone)", spawned[wall * 5].name);
 				Assert.Equal("HazardWallBlock(Clone)", spawned[wall * 5 + 4].name);
+			}
+			for (int slot = 0; slot < 5; slot++) {
+				Play.Get<HazardWallSpawner>("HazardPuzzleManager").spawnWithOpeningIndex(slot);
+				Assert.Equal("WallOpening(Clone)", spawned[200 + slot * 5 + slot].name);
 			}
 
 			spawned.ForEach(Object.Destroy);

@@ -87,7 +87,7 @@ namespace Game.Tests
 			GameObject doomed = Body("Doomed", new Vector3(0, 20, 0));
 			GameObject dropped = Body("Dropped Thing", new Vector3(3, 20, 0), "Dropped");
 			GameObject kept = Body("Kept Thing", new Vector3(3, 20 - 0.2f, 0));
-			GameObject passing = Body("Passing", new Vector3(-3, 20, 0));
+			GameObject passing = Body("Passing", new Vector3(-3, 20, 0), "Player");
 			passing.rigidbody2D.velocity = new Vector2(0, 20);
 			reset.transform.position = new Vector3(6, 25, 0);
 			Body("Ball", new Vector3(6, 25, 0), "DangerBall");
@@ -146,10 +146,12 @@ namespace Game.Tests
 			bool up = Play.Get<WaveHazardSpawner>("HazardPuzzleManager").startInUpDirection;
 			puzzles.spawnWaveHazard();
 			Play.Wait(0.05f);
+			// Each wave starts the way its spawner was set for it, the next one the other way.
+			Assert.Equal(up, spawned[0].GetComponent<SliderJoint2D>().motor.motorSpeed > 0);
 			GameObject wave = spawned[1];
 			SliderJoint2D slider = wave.GetComponent<SliderJoint2D>();
 			Assert.InRange(Mathf.Abs(slider.motor.motorSpeed), 2, 4);
-			Assert.Equal(up, slider.motor.motorSpeed > 0);
+			Assert.Equal(!up, slider.motor.motorSpeed > 0);
 			float speed = slider.motor.motorSpeed;
 			slider.jointTranslation = 2;
 			Play.Wait(0.03f);
@@ -183,6 +185,7 @@ namespace Game.Tests
 			Play.Wait(4f);
 			Assert.Same(manager, GameObject.Find("Item Position Manager"));
 			Assert.Equal(new Vector3(-Camera.main.orthographicSize * Camera.main.aspect + 0.75f, 4.25f, 0), ItemPositionManager.onScreenPositionForItemType(ItemType.PlayPauseButton));
+			Assert.Equal(new Vector3(-Camera.main.orthographicSize * Camera.main.aspect + 1.9f, 4.25f, 0), ItemPositionManager.onScreenPositionForItemType(ItemType.HighScore));
 			Assert.Equal(5f, Play.Get<HealthbarAttributes>("Health Bar").healthBarTextureWidth());
 
 			GameObject speaker = new GameObject("Speaker");
@@ -193,7 +196,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ParticleTagsMatchTheListOrAnyTagWhenItHoldsOne()
+		public void ParticleTagsMatchOnlyTheListEvenWhenItHoldsOne()
 		{
 			Play.Boot();
 			List<string> spawned = Spawns();
@@ -210,10 +213,10 @@ namespace Game.Tests
 			Body("Other", new Vector3(0, 20.5f, 0), "Player");
 			Body("Other", new Vector3(4, 20.5f, 0), "Player");
 			Play.Wait(0.05f);
-			Assert.Single(spawned);
+			Assert.Empty(spawned);
 			Body("Ball", new Vector3(4, 19.5f, 0), "DangerBall");
 			Play.Wait(0.05f);
-			Assert.Equal(2, spawned.Count);
+			Assert.Single(spawned);
 		}
 
 		[Fact]
