@@ -13,8 +13,6 @@ public class GenericParticleEmitter : MonoBehaviour
 
 	public float secondsBeforeParticleDeath;
 
-	private GameObject particleExplosion;
-
 	void OnCollisionEnter2D(Collision2D other)
 	{
 		if (shouldCollide(other.gameObject.tag)) {
@@ -38,7 +36,7 @@ public class GenericParticleEmitter : MonoBehaviour
 	private void useParticleEmmiterWithTransform(Transform transform)
 	{
 		if (particleEffect) {
-			particleExplosion = Instantiate(
+			GameObject particleExplosion = Instantiate(
 												particleEffect,
 												transform.position,
 												transform.rotation
