@@ -1,6 +1,5 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
-using System;
 
 /// <summary>
 /// Sits on the AdMob Camera beside AdMobInterstitialPlugin. One camera is kept across level loads,
@@ -27,23 +26,13 @@ public class AdMobBannerPlugin : MonoBehaviour
 		RequestBanner();
 	}
 
-	private AdRequest createAdRequest() {
-		AdRequest request = new AdRequest.Builder()
-			.AddKeyword("game")
-				.SetGender(Gender.Male)
-				.SetBirthday(new DateTime(1985, 1, 1))
-				.TagForChildDirectedTreatment(false)
-					.AddExtra("color_bg", "9B30FF")
-					.Build();
-		return request;
-	}
-
 	private void RequestBanner()
 	{
 		string adUnitId = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
 
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
-		bannerView.LoadAd(createAdRequest());
+		// The request is built as the interstitial beside it builds its own.
+		bannerView.LoadAd(GetComponent<AdMobInterstitialPlugin>().createAdRequest());
 		// The banner waits hidden until the game asks for it.
 		bannerView.Hide();
 	}

@@ -12,7 +12,7 @@ public class AdMobInterstitialPlugin : MonoBehaviour
 
 	public bool isShowing;
 
-	private AdRequest createAdRequest() {
+	public AdRequest createAdRequest() {
 		AdRequest request = new AdRequest.Builder()
 			.AddKeyword("game")
 				.SetGender(Gender.Male)
