@@ -16,7 +16,7 @@ public class AlertSFXManager : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		AudioSource source = GetComponent<AudioSource>() as AudioSource;
+		AudioSource source = GetComponent<AudioSource>();
 		source.clip = alertClip;
 		source.loop = true;
 		source.playOnAwake = false;
@@ -27,7 +27,7 @@ public class AlertSFXManager : MonoBehaviour
 		if(!playingAlert && alertClip != null && SoundFXManager.soundFXOn() && !paused) {
 			playingAlert = true;
 			playingMegaAlert = false;
-			AudioSource source = GetComponent<AudioSource>() as AudioSource;
+			AudioSource source = GetComponent<AudioSource>();
 			source.clip = alertClip;
 			source.Play ();
 		}
@@ -38,7 +38,7 @@ public class AlertSFXManager : MonoBehaviour
 		if(!playingMegaAlert && megaAlertClip != null && SoundFXManager.soundFXOn() && !paused) {
 			playingMegaAlert = true;
 			playingAlert = false;
-			AudioSource source = GetComponent<AudioSource>() as AudioSource;
+			AudioSource source = GetComponent<AudioSource>();
 			// Stopping first cuts off a regular alert before the clip is swapped.
 			source.Stop ();
 			source.clip = megaAlertClip;

@@ -38,7 +38,6 @@ public class HazardConvergeSpawner : MonoBehaviour
 		Vector2 middleSpawnPosition = new Vector2(screenDimensions.x + xOffset, 0.0f);
 		Vector2 bottomSpawnPosition = new Vector2(screenDimensions.x + xOffset, -screenDimensions.y + yOffset);
 
-		Quaternion spawnRotation = Quaternion.identity;
 		Vector2 rightDirection = new Vector2(-1.0f, 0.0f);
 		// Aims from the top-right point toward the left edge at half the screen height below the
 		// centre line.

@@ -39,10 +39,8 @@ public class HazardInvertedConvergeSpawner : MonoBehaviour {
 		// Repeated so that a spawn requested before Start has run still has the dimensions.
 		getScreenDimensions();
 		var widthOffset = 0.5f;
-		var bottomAndTopOffset = 1f;
 		// spawn off screen the same distance from center Y
 		Vector2 topSpawn = new Vector2 (screenDimensions.x + widthOffset, 0f);
-		Quaternion rotation = Quaternion.identity;
 		Vector2 leftDirection = new Vector2 (-1f, 0f);
 
 		// These are directions, not positions: they aim half a screen up and down on the far side.

@@ -83,8 +83,7 @@ public class HazardPuzzleManager : MonoBehaviour {
 		GetComponent<OscillatingHazardSpawner> ().oscillationForceScaleFactor = oscillationForceForAspectRatio ();
 		GetComponent<OscillatingHazardSpawner> ().oscillationRadius = 2f;
 		// Gives 0 or 1. The result is kept in isClockwise, which spawnWaveHazard also reads.
-		int flag = Random.Range(0, 2);
-		isClockwise = (flag == 1) ? true : false;
+		isClockwise = Random.Range(0, 2) == 1;
 		GetComponent<OscillatingHazardSpawner> ().rotateClockwise = isClockwise;
 		GetComponent<OscillatingHazardSpawner>().spawn();
 	}
@@ -96,8 +95,7 @@ public class HazardPuzzleManager : MonoBehaviour {
 		// Float Random.Range includes both ends, so the force lies in [5.5, 7.5].
 		GetComponent<OscillatingHazardSpawner> ().oscillationForceScaleFactor = Random.Range (5.5f, 7.5f);
 		GetComponent<OscillatingHazardSpawner> ().oscillationRadius = 1.8f;
-		int flag = Random.Range(0, 2);
-		isClockwise = (flag == 1) ? true : false;
+		isClockwise = Random.Range(0, 2) == 1;
 		GetComponent<OscillatingHazardSpawner> ().rotateClockwise = isClockwise;
 		GetComponent<OscillatingHazardSpawner>().spawn();
 	}

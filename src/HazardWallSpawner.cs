@@ -131,7 +131,6 @@ public class HazardWallSpawner : MonoBehaviour {
 		// Must run before the loop. wallOpeningIndex is kept on the instance and is read again by
 		// the spawn loop to pick which object gets force on its root.
 		setupWallOpeningIndex(hazardPrefabsArrayCapacity);
-		Vector2 direction = new Vector2 (-1, 0);
 		List <GameObject> hazardPrefabs = new List <GameObject> (hazardPrefabsArrayCapacity);
 		for (int hazardPrefabsIndex = 0; hazardPrefabsIndex < hazardPrefabsArrayCapacity; hazardPrefabsIndex++) {
 			if (hazardPrefabsIndex != wallOpeningIndex) {

@@ -15,8 +15,7 @@ public class JackpotCoinColorSetup : MonoBehaviour {
 		// and the sprite share the pick.
 		var lightColor = coinColors [Random.Range (0, coinColors.Count)];
 		coinLight.color = lightColor;
-		var spriteColor = lightColor;
-		coinSprite.color = spriteColor;
+		coinSprite.color = lightColor;
 		var coinPhysics = GetComponent <Rigidbody2D> ();
 		// Float Random.Range includes both ends, so drag falls anywhere in [0, 1].
 		coinPhysics.drag = Random.Range (0f, 1f);

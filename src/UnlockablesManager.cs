@@ -181,7 +181,7 @@ public class UnlockablesManager : MonoBehaviour {
 			return 1;
 		}
 		return (float)pointsEarnedForUnlockable(unlockable) / 
-				(float)unlockablesValueDictionary[unlockable];
+				unlockablesValueDictionary[unlockable];
 	}
 
 	/// <summary>
