@@ -14,10 +14,8 @@ public class HazardPuzzleManager : MonoBehaviour {
 
 	void Awake ()
 	{
-		var worldSpaceScreenWidth = Screen.width;
-		var worldSpaceScreenHeight = Screen.height;
-		var worldSpaceScreenPoint = new Vector3 (worldSpaceScreenWidth, worldSpaceScreenHeight);
-		screenDimensions = Camera.main.ScreenToWorldPoint (worldSpaceScreenPoint);
+		Vector3 pixelDimensions = new Vector3 (Screen.width, Screen.height);
+		screenDimensions = Camera.main.ScreenToWorldPoint (pixelDimensions);
 		// Width-to-height ratio of the visible world area; 16:9 gives about 1.78.
 		aspectRatio = screenDimensions.x / screenDimensions.y;
 	}

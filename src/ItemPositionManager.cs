@@ -59,10 +59,8 @@ public class ItemPositionManager : MonoBehaviour {
 	/// </summary>
 	public static Vector3 onScreenPositionForItemType(ItemType itemType)
 	{
-		var worldSpaceScreenWidth = Screen.width;
-		var worldSpaceScreenHeight = Screen.height;
-		var worldSpaceScreenPoint = new Vector3 (worldSpaceScreenWidth, worldSpaceScreenHeight);
-		var screenDimensions = Camera.main.ScreenToWorldPoint (worldSpaceScreenPoint);
+		Vector3 pixelDimensions = new Vector3 (Screen.width, Screen.height);
+		var screenDimensions = Camera.main.ScreenToWorldPoint (pixelDimensions);
 		float xOffset = 0f;
 		float yOffset = 0f;
 		switch (itemType) {

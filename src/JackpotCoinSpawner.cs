@@ -17,10 +17,8 @@ public class JackpotCoinSpawner : MonoBehaviour {
 
 	private void getScreenHeight()
 	{
-		var worldSpaceScreenWidth = Screen.width;
-		var worldSpaceScreenHeight = Screen.height;
-		var worldSpaceScreenPoint = new Vector3 (worldSpaceScreenWidth, worldSpaceScreenHeight, 0.0f);
-		screenDimensions = Camera.main.ScreenToWorldPoint (worldSpaceScreenPoint);
+		Vector3 pixelDimensions = new Vector3 (Screen.width, Screen.height, 0.0f);
+		screenDimensions = Camera.main.ScreenToWorldPoint (pixelDimensions);
 	}
 	
 	private IEnumerator SpawnPowerUps()

@@ -32,10 +32,10 @@ public class StartScreenDummyHUD : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Vector3 screenBottomLeft = new Vector3(Screen.width,Screen.height,0);
+		Vector3 pixelDimensions = new Vector3(Screen.width,Screen.height,0);
 		// The top-right screen corner in world space, so x and y are the half-width and
 		// half-height of the view; every layout below is an offset from these.
-		screenDimensions = Camera.main.ScreenToWorldPoint(screenBottomLeft);
+		screenDimensions = Camera.main.ScreenToWorldPoint(pixelDimensions);
 
 		// White at zero alpha makes the logo and button invisible until fadeInAndScaleUpObject
 		// raises alpha back to 1.
@@ -142,8 +142,8 @@ public class StartScreenDummyHUD : MonoBehaviour {
 	}
 
  	void getDragonTargetPosition() {
-		Vector3 screenBottomLeft = new Vector3(Screen.width,Screen.height,0);
-		float screenWidth = Camera.main.ScreenToWorldPoint(screenBottomLeft).x * 2;
+		Vector3 pixelDimensions = new Vector3(Screen.width,Screen.height,0);
+		float screenWidth = Camera.main.ScreenToWorldPoint(pixelDimensions).x * 2;
 
 		Bounds playerBounds = dummyDragon.collider2D.bounds;
 		float marginX = 0.5f;
@@ -160,17 +160,17 @@ public class StartScreenDummyHUD : MonoBehaviour {
 
 	void setupDragonPosition() {
 
-		Vector3 screenBottomLeft = new Vector3(Screen.width,Screen.height,0);
-		float screenWidth = Camera.main.ScreenToWorldPoint(screenBottomLeft).x * 2;
-		float screenBottom = Camera.main.ScreenToWorldPoint(screenBottomLeft).y;
+		Vector3 pixelDimensions = new Vector3(Screen.width,Screen.height,0);
+		float screenWidth = Camera.main.ScreenToWorldPoint(pixelDimensions).x * 2;
+		float screenTop = Camera.main.ScreenToWorldPoint(pixelDimensions).y;
 
 		Bounds dragonBounds = dummyDragon.collider2D.bounds;
 		float marginX = 0.5f;
 
 		float newX = (-screenWidth * 0.5f) + (dragonBounds.size.x * 0.5f) + marginX;
-		// screenBottom holds the top edge, so the dragon waits above the screen, out of the run's
-		// view, and drops in to its target height.
-		float newY = screenBottom + (dragonBounds.size.y * 2);
+		// Above the top edge, so the dragon waits out of the run's view and drops in to its target
+		// height.
+		float newY = screenTop + (dragonBounds.size.y * 2);
 
 		dummyDragon.transform.position = new Vector3(newX, newY, 0);
 	}

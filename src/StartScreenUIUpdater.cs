@@ -30,8 +30,8 @@ public class StartScreenUIUpdater : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Vector3 screenBottomLeft = new Vector3(Screen.width,Screen.height,0);
-		screenDimensions = Camera.main.ScreenToWorldPoint(screenBottomLeft);
+		Vector3 pixelDimensions = new Vector3(Screen.width,Screen.height,0);
+		screenDimensions = Camera.main.ScreenToWorldPoint(pixelDimensions);
 
 		transformAnimator = new TransformAnimator();
 		transformAnimator.ease = Ease.EaseInBack;
@@ -146,8 +146,8 @@ public class StartScreenUIUpdater : MonoBehaviour {
 	}
 
 	void setupPlayerPosition() {
-		Vector3 screenBottomLeft = new Vector3(Screen.width,Screen.height,0);
-		float screenWidth = Camera.main.ScreenToWorldPoint(screenBottomLeft).x * 2;
+		Vector3 pixelDimensions = new Vector3(Screen.width,Screen.height,0);
+		float screenWidth = Camera.main.ScreenToWorldPoint(pixelDimensions).x * 2;
 
 		Bounds playerBounds = dragon.collider2D.bounds;
 		float marginX = 0.5f;
@@ -236,8 +236,8 @@ public class StartScreenUIUpdater : MonoBehaviour {
 	}
 
 	void getTargetDragonPosition() {
-		Vector3 screenBottomLeft = new Vector3(Screen.width,Screen.height,0);
-		float screenWidth = Camera.main.ScreenToWorldPoint(screenBottomLeft).x * 2;
+		Vector3 pixelDimensions = new Vector3(Screen.width,Screen.height,0);
+		float screenWidth = Camera.main.ScreenToWorldPoint(pixelDimensions).x * 2;
 		// Bounds are measured at the 0.18 in-game scale the dragon shrinks to, then the original
 		// scale is restored so nothing visibly changes.
 		Vector3 originalPlayerScale = dragon.transform.localScale; 
