@@ -116,7 +116,7 @@ public class BossPuzzleSpawnManager : MonoBehaviour {
 	private IEnumerator spawnFourthPuzzle(bool continueSpawningRandom)
 	{
 		// Starts inverted: inverted, converge, inverted, converge, inverted.
-		bool diverging = false;
+		bool converging = false;
 		for (int x = 0; x < 5; x++) {
 			
 			if(player == null || shouldStopSpawning)
@@ -125,7 +125,7 @@ public class BossPuzzleSpawnManager : MonoBehaviour {
 				break;
 			}
 
-			if(diverging)
+			if(converging)
 			{
 				puzzleManager.spawnConvergeHazard ();
 			}
@@ -133,7 +133,7 @@ public class BossPuzzleSpawnManager : MonoBehaviour {
 			{
 				puzzleManager.spawnInvertedConvergeHazard();
 			}
-			diverging = !diverging;
+			converging = !converging;
 
 			yield return new WaitForSeconds(puzzleSpawnInterval);
 		}
@@ -317,10 +317,10 @@ public class BossPuzzleSpawnManager : MonoBehaviour {
 	/// Indexes 0 to 8 pick a sequence. Any other value starts nothing, and random spawning is not
 	/// resumed from here.
 	/// </summary>
-	public void spawnBossPuzzleForIndex(int colorIndex)
+	public void spawnBossPuzzleForIndex(int bossIndex)
 	{
 
-		switch(colorIndex)
+		switch(bossIndex)
 		{
 			case 0:
 			StartCoroutine(spawnFirstPuzzle (true));

@@ -38,7 +38,7 @@ public class HazardConvergeSpawner : MonoBehaviour
 		Vector2 middleSpawnPosition = new Vector2(screenDimensions.x + xOffset, 0.0f);
 		Vector2 bottomSpawnPosition = new Vector2(screenDimensions.x + xOffset, -screenDimensions.y + yOffset);
 
-		Vector2 rightDirection = new Vector2(-1.0f, 0.0f);
+		Vector2 leftDirection = new Vector2(-1.0f, 0.0f);
 		// Aims from the top-right point toward the left edge at half the screen height below the
 		// centre line.
 		Vector2 bottomDirection = new Vector2(-screenDimensions.x, -screenDimensions.y * 0.5f);
@@ -46,7 +46,7 @@ public class HazardConvergeSpawner : MonoBehaviour
 		
 		spawnPrefabWithDirection(hazardPrefab, topSpawnPosition, bottomDirection, hazardForceScaleFactor);
 		// The middle hazard is given 95% force so its path stays just apart from the angled ones.
-		spawnPrefabWithDirection(hazardPrefab, middleSpawnPosition, rightDirection, hazardForceScaleFactor * 0.95f);
+		spawnPrefabWithDirection(hazardPrefab, middleSpawnPosition, leftDirection, hazardForceScaleFactor * 0.95f);
 		spawnPrefabWithDirection(hazardPrefab, bottomSpawnPosition, topDirection, hazardForceScaleFactor);
 	}
 

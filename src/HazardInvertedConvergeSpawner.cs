@@ -38,24 +38,24 @@ public class HazardInvertedConvergeSpawner : MonoBehaviour {
 		getScreenDimensions();
 		var widthOffset = 0.5f;
 		// spawn off screen the same distance from center Y
-		Vector2 topSpawn = new Vector2 (screenDimensions.x + widthOffset, 0f);
+		Vector2 spawnPosition = new Vector2 (screenDimensions.x + widthOffset, 0f);
 		Vector2 leftDirection = new Vector2 (-1f, 0f);
 
 		// These are directions, not positions: they aim half a screen up and down on the far side.
 		// They are normalized later, so only the angle counts.
-		Vector2 bottomRight = new Vector2 (-screenDimensions.x, screenDimensions.y * 0.5f);
-		Vector2 topRight = new Vector2 (-screenDimensions.x, -screenDimensions.y * 0.5f);
+		Vector2 topDirection = new Vector2 (-screenDimensions.x, screenDimensions.y * 0.5f);
+		Vector2 bottomDirection = new Vector2 (-screenDimensions.x, -screenDimensions.y * 0.5f);
 		var prefabs = randomlyOrderedHazardPrefabs ();
-		spawnPrefabWithDirection (prefabs[0], topSpawn, bottomRight, hazardForceScaleFactor);
+		spawnPrefabWithDirection (prefabs[0], spawnPosition, topDirection, hazardForceScaleFactor);
 		// The straight-left hazard gets 90% of the force.
-		spawnPrefabWithDirection (prefabs[1], topSpawn, leftDirection, hazardForceScaleFactor * 0.9f);
-		spawnPrefabWithDirection (prefabs[2], topSpawn, topRight, hazardForceScaleFactor);
+		spawnPrefabWithDirection (prefabs[1], spawnPosition, leftDirection, hazardForceScaleFactor * 0.9f);
+		spawnPrefabWithDirection (prefabs[2], spawnPosition, bottomDirection, hazardForceScaleFactor);
 	}
 
 	private void spawnPrefabWithDirection(GameObject prefab, Vector2 position, Vector2 direction, float forceScaleFactor) {
-		var newPrefab = Instantiate (prefab, position, Quaternion.identity) as GameObject;
+		var newObj = Instantiate (prefab, position, Quaternion.identity) as GameObject;
 		direction.Normalize();
-		var ball = newPrefab.transform.Find ("DangerBall").gameObject;
+		var ball = newObj.transform.Find ("DangerBall").gameObject;
 		ball.transform.localScale *= 0.85f;
 		ball.rigidbody2D.AddForce(direction * forceScaleFactor);
 	}

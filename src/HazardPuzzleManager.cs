@@ -66,11 +66,11 @@ public class HazardPuzzleManager : MonoBehaviour {
 	/// </summary>
 	private float oscillationForceForAspectRatio()
 	{
-		const float iPadAspectRatio = 1.77f;
+		const float widescreenAspectRatio = 1.77f;
 		const float sizeAdjustmentScaleFactor = 6f;
 		const float baseOscillationScalingFactor = 7.5f;
-		float timeDilation = iPadAspectRatio - aspectRatio;
-		float oscillationForce = baseOscillationScalingFactor + timeDilation * sizeAdjustmentScaleFactor;
+		float aspectRatioDifference = widescreenAspectRatio - aspectRatio;
+		float oscillationForce = baseOscillationScalingFactor + aspectRatioDifference * sizeAdjustmentScaleFactor;
 		return oscillationForce;
 	}
 

@@ -43,17 +43,17 @@ public class HazardWallSpawner : MonoBehaviour {
 		var centerOpeningOffset = 2f;
 		// Slots run from top to bottom: 1 unit inside the top edge, y = 2, the centre, y = -2, and
 		// 1 unit inside the bottom edge. The list order must match the prefab list index.
-		Vector2 topRight = new Vector2 (screenDimensions.x + widthOffset, screenDimensions.y - bottomAndTopOffset);
+		Vector2 top = new Vector2 (screenDimensions.x + widthOffset, screenDimensions.y - bottomAndTopOffset);
 		Vector2 topMiddle = new Vector2 (screenDimensions.x + widthOffset, centerOpeningOffset);
 		Vector2 center = new Vector2 (screenDimensions.x + widthOffset, 0);
 		Vector2 bottomMiddle = new Vector2 (screenDimensions.x + widthOffset, -centerOpeningOffset);
-		Vector2 bottomLeft = new Vector2 (screenDimensions.x + widthOffset, -screenDimensions.y + bottomAndTopOffset);
+		Vector2 bottom = new Vector2 (screenDimensions.x + widthOffset, -screenDimensions.y + bottomAndTopOffset);
 		List<Vector2> hazardSpawnPositions = new List<Vector2>();
-		hazardSpawnPositions.Add(topRight);
+		hazardSpawnPositions.Add(top);
 		hazardSpawnPositions.Add (topMiddle);
 		hazardSpawnPositions.Add (center);
 		hazardSpawnPositions.Add (bottomMiddle);
-		hazardSpawnPositions.Add (bottomLeft);
+		hazardSpawnPositions.Add (bottom);
 
 		List<GameObject> prefabs = randomlyOrderedHazardPrefabs ();
 		// The requested slot holds the opening in place of the randomly chosen one.
@@ -62,11 +62,11 @@ public class HazardWallSpawner : MonoBehaviour {
 		prefabs[wallOpeningIndex] = wallOpeningPrefab;
 		Vector2 direction = new Vector2 (-1, 0);
 		for (int wallPrefabsIndex = 0; wallPrefabsIndex < prefabs.Count; wallPrefabsIndex++) {
-			var newPrefab = Instantiate (prefabs[wallPrefabsIndex], hazardSpawnPositions[wallPrefabsIndex], Quaternion.identity) as GameObject;
+			var newObj = Instantiate (prefabs[wallPrefabsIndex], hazardSpawnPositions[wallPrefabsIndex], Quaternion.identity) as GameObject;
 			// Each block prefab needs a child named DangerBall; otherwise Find returns null and
 			// .gameObject throws. Blocks shrink to 80% and take the force on that child.
 			if (wallPrefabsIndex != wallOpeningIndex) {
-				var ball = newPrefab.transform.Find ("DangerBall").gameObject;
+				var ball = newObj.transform.Find ("DangerBall").gameObject;
 				ball.transform.localScale = ball.transform.localScale * 0.8f;
 				// The direction and the force scale are set straight after AddComponent. The
 				// component's Start does not run until later, so it already sees both values.
@@ -75,9 +75,9 @@ public class HazardWallSpawner : MonoBehaviour {
 				ball.GetComponent<ApplyForceOnStart>().forceScaleFactor = hazardForceScaleFactor;
 			} else {
 				// The opening prefab takes the force on its root, so it needs no DangerBall child.
-				newPrefab.AddComponent <ApplyForceOnStart> ();
-				newPrefab.GetComponent<ApplyForceOnStart>().direction = direction;
-				newPrefab.GetComponent<ApplyForceOnStart>().forceScaleFactor = hazardForceScaleFactor;
+				newObj.AddComponent <ApplyForceOnStart> ();
+				newObj.GetComponent<ApplyForceOnStart>().direction = direction;
+				newObj.GetComponent<ApplyForceOnStart>().forceScaleFactor = hazardForceScaleFactor;
 			}
 
 		}
@@ -91,33 +91,33 @@ public class HazardWallSpawner : MonoBehaviour {
 		var widthOffset = 0.5f;
 		var bottomAndTopOffset = 1f;
 		var centerOpeningOffset = 2f;
-		Vector2 topRight = new Vector2 (screenDimensions.x + widthOffset, screenDimensions.y - bottomAndTopOffset);
+		Vector2 top = new Vector2 (screenDimensions.x + widthOffset, screenDimensions.y - bottomAndTopOffset);
 		Vector2 topMiddle = new Vector2 (screenDimensions.x + widthOffset, centerOpeningOffset);
 		Vector2 center = new Vector2 (screenDimensions.x + widthOffset, 0);
 		Vector2 bottomMiddle = new Vector2 (screenDimensions.x + widthOffset, -centerOpeningOffset);
-		Vector2 bottomLeft = new Vector2 (screenDimensions.x + widthOffset, -screenDimensions.y + bottomAndTopOffset);
+		Vector2 bottom = new Vector2 (screenDimensions.x + widthOffset, -screenDimensions.y + bottomAndTopOffset);
 		List<Vector2> hazardSpawnPositions = new List<Vector2>();
-		hazardSpawnPositions.Add(topRight);
+		hazardSpawnPositions.Add(top);
 		hazardSpawnPositions.Add (topMiddle);
 		hazardSpawnPositions.Add (center);
 		hazardSpawnPositions.Add (bottomMiddle);
-		hazardSpawnPositions.Add (bottomLeft);
+		hazardSpawnPositions.Add (bottom);
 
 		List<GameObject> prefabs = randomlyOrderedHazardPrefabs ();
 		Vector2 direction = new Vector2 (-1, 0);
 		for (int wallPrefabsIndex = 0; wallPrefabsIndex < prefabs.Count; wallPrefabsIndex++) {
-			var newPrefab = Instantiate (prefabs[wallPrefabsIndex], hazardSpawnPositions[wallPrefabsIndex], Quaternion.identity) as GameObject;
+			var newObj = Instantiate (prefabs[wallPrefabsIndex], hazardSpawnPositions[wallPrefabsIndex], Quaternion.identity) as GameObject;
 			// Same layout and forces as spawnWithOpeningIndex.
 			if (wallPrefabsIndex != wallOpeningIndex) {
-				var ball = newPrefab.transform.Find ("DangerBall").gameObject;
+				var ball = newObj.transform.Find ("DangerBall").gameObject;
 				ball.transform.localScale = ball.transform.localScale * 0.8f;
 				ball.AddComponent <ApplyForceOnStart> ();
 				ball.GetComponent<ApplyForceOnStart>().direction = direction;
 				ball.GetComponent<ApplyForceOnStart>().forceScaleFactor = hazardForceScaleFactor;
 			} else {
-				newPrefab.AddComponent <ApplyForceOnStart> ();
-				newPrefab.GetComponent<ApplyForceOnStart>().direction = direction;
-				newPrefab.GetComponent<ApplyForceOnStart>().forceScaleFactor = hazardForceScaleFactor;
+				newObj.AddComponent <ApplyForceOnStart> ();
+				newObj.GetComponent<ApplyForceOnStart>().direction = direction;
+				newObj.GetComponent<ApplyForceOnStart>().forceScaleFactor = hazardForceScaleFactor;
 			}
 
 		}

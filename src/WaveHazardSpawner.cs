@@ -38,13 +38,13 @@ public class WaveHazardSpawner : MonoBehaviour {
 
 	private void spawnPrefabWithDirection(GameObject prefab, Vector2 position, Vector2 direction,
 										  float forceScaleFactor){
-		GameObject newPrefab = Instantiate(prefab, position, Quaternion.identity) as GameObject;
+		GameObject newObj = Instantiate(prefab, position, Quaternion.identity) as GameObject;
 		direction.Normalize();
 		// Set on the new instance before its Start reads it.
-		newPrefab.GetComponent<SliderJointOscillation>().startInUpDirection = startInUpDirection;
+		newObj.GetComponent<SliderJointOscillation>().startInUpDirection = startInUpDirection;
 		// Uses the field, not the forceScaleFactor parameter; both carry the same value from
 		// spawn.
-		newPrefab.rigidbody2D.AddForce(direction*hazardForceScaleFactor);
+		newObj.rigidbody2D.AddForce(direction*hazardForceScaleFactor);
 	}
 
 	/// <summary>
