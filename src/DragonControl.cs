@@ -35,9 +35,9 @@ public class DragonControl : MonoBehaviour {
 		lastYPosition = this.transform.position.y;
 		
 	
-		GameObject gameObject = GameObject.FindGameObjectWithTag ("ParallaxFollow");
-		if (gameObject != null) {
-			objectMoveScript = gameObject.GetComponent<ParallaxMove>();
+		GameObject parallaxFollowObject = GameObject.FindGameObjectWithTag ("ParallaxFollow");
+		if (parallaxFollowObject != null) {
+			objectMoveScript = parallaxFollowObject.GetComponent<ParallaxMove>();
 		}
 		fireworksEmitter = GameObject.FindWithTag ("DragonExplode");
 		healthExplodeEmitter = GameObject.FindWithTag ("NoHealthExplode");

@@ -12,16 +12,16 @@ public class JackpotCoinSpawner : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		shouldSpawn = false;
-		getScreenHeight();
+		getScreenDimensions();
 	}
 
-	private void getScreenHeight()
+	private void getScreenDimensions()
 	{
 		Vector3 pixelDimensions = new Vector3 (Screen.width, Screen.height, 0.0f);
 		screenDimensions = Camera.main.ScreenToWorldPoint (pixelDimensions);
 	}
 	
-	private IEnumerator SpawnPowerUps()
+	private IEnumerator SpawnCoins()
 	{
 		// The flag is checked only after each wait; startSpawning ends a loop still waiting.
 		while (shouldSpawn) {
@@ -40,7 +40,7 @@ public class JackpotCoinSpawner : MonoBehaviour {
 		shouldSpawn = true;
 		// Ends an earlier loop and an earlier duration's stop timer.
 		StopAllCoroutines ();
-		StartCoroutine (SpawnPowerUps ());
+		StartCoroutine (SpawnCoins ());
 	}
 
 	public void stopSpawning()

@@ -39,8 +39,8 @@ public class UnlockablesManager : MonoBehaviour {
 
 		// While the interstitial is showing, progress is neither updated nor the coin total
 		// consumed.
-		bool adTapped = GameObject.Find("AdMob Camera").GetComponent<AdMobInterstitialPlugin>().isShowing;
-		if(!adTapped){
+		bool admobIsShowing = GameObject.Find("AdMob Camera").GetComponent<AdMobInterstitialPlugin>().isShowing;
+		if(!admobIsShowing){
 			updateCurrentUnlockable();
 			// The previous progress is stored before and after awarding points; the second write
 			// overwrites the first, so the stored value ends up as the post-award progress.

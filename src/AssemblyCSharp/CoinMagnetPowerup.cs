@@ -19,9 +19,9 @@ namespace AssemblyCSharp {
         public override void enable() {
             base.enable();
             
-            GameObject[] jackpotCoins = GameObject.FindGameObjectsWithTag("Coin");
+            GameObject[] taggedCoins = GameObject.FindGameObjectsWithTag("Coin");
 
-            foreach(GameObject coinGameObject in jackpotCoins) {
+            foreach(GameObject coinGameObject in taggedCoins) {
                 if(!coins.Contains(coinGameObject)) {
 
                     coins.Add(coinGameObject);
