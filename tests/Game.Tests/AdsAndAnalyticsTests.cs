@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs 17 to 19: interstitial and banner ads, analytics.
+	/// Interstitial and banner ads, analytics.
 	/// </summary>
 	public class AdsAndAnalyticsTests
 	{

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs 9 to 11: pause, the sound and music toggles, orientation changes.
+	/// Pause, the sound and music toggles, orientation changes.
 	/// </summary>
 	public class ControlsTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs 20 and 21: the Juicebox effects and UnityTween through TransformAnimator.
+	/// The Juicebox effects and UnityTween through TransformAnimator.
 	/// </summary>
 	public class EffectsTests
 	{

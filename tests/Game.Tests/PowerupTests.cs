@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Job 8: pickups enable powerups and powerdowns through PowerupManager as the run joins it.
+	/// Pickups enable powerups and powerdowns through PowerupManager as the run joins it.
 	/// </summary>
 	public class PowerupTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs 1 to 7: a run through the host's "Setup" scene, and the rules they rest on.
+	/// A run through the host's "Setup" scene, and the rules it rests on.
 	/// </summary>
 	public class RunTests
 	{

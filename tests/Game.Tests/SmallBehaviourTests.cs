@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Job 22: the small behaviours, in the host's scenes where they are used and in a small scene
+	/// The small behaviours, in the host's scenes where they are used and in a small scene
 	/// of a test's own where they are not.
 	/// </summary>
 	public class SmallBehaviourTests

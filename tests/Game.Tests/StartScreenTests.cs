@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs 12 to 16: the start screen ("GameOver") and its rules.
+	/// The start screen ("GameOver") and its rules.
 	/// </summary>
 	public class StartScreenTests
 	{

@@ -4,7 +4,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class MissingClassesTests
+	/// <summary>
+	/// The time and hazard spawn managers, the score counter, the health bar's alert and UnityTween.
+	/// </summary>
+	public class ManagersAndDisplaysTests
 	{
 		[Fact]
 		public void TimeManagerSlowsTimeForRealSecondsAndPlayPausePausesAndResumes()
