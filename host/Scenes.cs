@@ -80,9 +80,10 @@ public static class Scenes
 		var items = new List<GameObject>();
 		for (int i = 0; i < 9; i++) {
 			bool can = i == 4;
-			string itemName = can ? "Powerup Can" : "Hat " + (i < 4 ? i + 1 : i);
-			GameObject item = Obj(itemName, (i % 3 - 1) * 1.5f, (1 - i / 3) * 1.5f, grid, can ? "PowerupCan" : "hat" + (i < 4 ? i + 1 : i));
-			item.Picture(can ? "powerup can" : "hat icon " + (i < 4 ? i + 1 : i), 1, 1);
+			int hatNumber = i < 4 ? i + 1 : i;
+			string itemName = can ? "Powerup Can" : "Hat " + hatNumber;
+			GameObject item = Obj(itemName, (i % 3 - 1) * 1.5f, (1 - i / 3) * 1.5f, grid, can ? "PowerupCan" : "hat" + hatNumber);
+			item.Picture(can ? "powerup can" : "hat icon " + hatNumber, 1, 1);
 			item.Box(1, 1);
 			item.AddComponent<UnlockablesSelector>();
 			GameObject locked = Obj(itemName + " Locked", item.transform.localPosition.x, item.transform.localPosition.y, grid);
