@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -63,6 +64,16 @@ namespace Game.Tests
 		{
 			GameObject opening = Get<HazardWallSpawner>("HazardPuzzleManager").wallOpeningPrefab;
 			return ((GameObject)Object.Instantiate(opening, position, Quaternion.identity)).transform.Find("Coin").gameObject;
+		}
+
+		/// <summary>
+		/// The names of the copies Instantiate makes from now on.
+		/// </summary>
+		public static List<string> Spawns()
+		{
+			var spawned = new List<string>();
+			Engine.Instantiated += copy => spawned.Add(copy.name);
+			return spawned;
 		}
 
 		public static int Count(string line)

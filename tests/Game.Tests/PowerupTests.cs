@@ -143,8 +143,7 @@ namespace Game.Tests
 		{
 			Play.Run();
 			Play.HoldDragon();
-			var spawned = new List<string>();
-			Engine.Instantiated += copy => spawned.Add(copy.name);
+			List<string> spawned = Play.Spawns();
 			var jackpot = new JackpotPowerup(Play.Dragon, 5f);
 			jackpot.enable();
 			Play.Wait(1f);
@@ -221,10 +220,9 @@ namespace Game.Tests
 		[Fact]
 		public void PickupsSpawnOnlyOncePowerupsAreUnlocked()
 		{
-			var spawned = new List<string>();
 			Play.Run();
 			Play.HoldDragon();
-			Engine.Instantiated += copy => spawned.Add(copy.name);
+			List<string> spawned = Play.Spawns();
 			Play.Wait(4f);
 			Assert.DoesNotContain("Powerup(Clone)", spawned);
 
@@ -234,7 +232,7 @@ namespace Game.Tests
 			Play.Do("tap Restart");
 			Play.Wait(1.6f);
 			Play.HoldDragon();
-			Engine.Instantiated += copy => spawned.Add(copy.name);
+			spawned = Play.Spawns();
 			Play.Wait(4f);
 			Assert.Contains("Powerup(Clone)", spawned);
 		}

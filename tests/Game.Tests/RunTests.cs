@@ -34,8 +34,7 @@ namespace Game.Tests
 		public void ARunLaysOutTheHudPlacesTheDragonAndCollidersCountsTheGameAndStartsHazards()
 		{
 			Play.Run();
-			var spawned = new List<string>();
-			Engine.Instantiated += copy => spawned.Add(copy.name);
+			List<string> spawned = Play.Spawns();
 
 			Vector3 corner = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 			Assert.Equal(new Vector3(-corner.x + 0.75f, corner.y - 0.75f, 0), GameObject.Find("Play Pause Button").transform.position);

@@ -20,13 +20,6 @@ namespace Game.Tests
 			return go;
 		}
 
-		static List<string> Spawns()
-		{
-			var spawned = new List<string>();
-			Engine.Instantiated += copy => spawned.Add(copy.name);
-			return spawned;
-		}
-
 		[Fact]
 		public void ButtonsAnimateAndLockedItemsRefuseAtMostEveryThirdOfASecond()
 		{
@@ -49,7 +42,7 @@ namespace Game.Tests
 		public void WallsBounceTheDragonAndBallsWithSoundSparksAndParticles()
 		{
 			Play.Run();
-			List<string> spawned = Spawns();
+			List<string> spawned = Play.Spawns();
 			Play.HoldDragon();
 			Play.Dragon.layer = Build.PlayerLayer;
 			Play.Dragon.transform.position = GameObject.Find("Top Bounds").collider2D.bounds.center;
@@ -68,7 +61,7 @@ namespace Game.Tests
 		{
 			Play.Run();
 			Play.HoldDragon();
-			List<string> spawned = Spawns();
+			List<string> spawned = Play.Spawns();
 			GameObject sparks = new GameObject("Sparks");
 			Engine.MakePrefab(sparks);
 			GameObject destroyer = Body("Destroyer", new Vector3(0, 20, 0), null, true);
@@ -199,7 +192,7 @@ namespace Game.Tests
 		public void ParticleTagsMatchOnlyTheListEvenWhenItHoldsOne()
 		{
 			Play.Boot();
-			List<string> spawned = Spawns();
+			List<string> spawned = Play.Spawns();
 			GameObject effect = new GameObject("Effect");
 			Engine.MakePrefab(effect);
 			GameObject any = Body("Any", new Vector3(0, 20, 0));
